@@ -1,0 +1,65 @@
+using System.Windows.Forms;
+using ESRI.ArcGIS.Desktop.AddIns;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.CartoUI;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Framework;
+using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.Geometry;
+
+namespace ENASGIPS
+{
+    /// <summary>
+    /// Using identify, identifies which US state a point falls into. This is not required to save files and the results are not saved.
+    /// </summary>
+    public class DoIdentifyUS : ESRI.ArcGIS.Desktop.AddIns.Tool
+    {
+        public DoIdentifyUS()
+        {
+        }
+
+        protected override void OnActivate()
+        {
+        }
+
+        protected override void OnUpdate()
+        {
+            Enabled = ArcMap.Application != null;
+        }
+        /// <summary>
+        /// Same steps as DoIdentifyECO, but against the US layer. With no active view it returns
+        /// silently, with no message.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs arg)
+        {
+
+            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IActiveView pActiveview = pMxDoc.ActiveView;
+            if (pActiveview == null)
+            {
+                return;
+            }
+            IMap pMap = pActiveview.FocusMap;
+
+            IIdentifyDialog pIdentifyDialog = new IdentifyDialogClass();
+            pIdentifyDialog.Map = pMap;
+            // Cleared first so only the US layer reports results.
+            pIdentifyDialog.ClearLayers();
+            IDisplay pDisplay = pActiveview.ScreenDisplay as IDisplay;
+            pIdentifyDialog.Display = pDisplay;
+
+            IIdentifyDialogProps pIdentifyProps = pIdentifyDialog as IIdentifyDialogProps;
+            IEnumLayer pLayers = pIdentifyProps.Layers;
+            pLayers.Reset();
+
+            // arg.X and arg.Y are screen pixels, read through the display set above. The layer
+            // comes from ControlPanel when the click happens.
+            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.SoilClimateCropsUSLayer as ILayer, arg.X, arg.Y);
+
+            pIdentifyDialog.Show();
+            return;
+
+        }
+    }
+}

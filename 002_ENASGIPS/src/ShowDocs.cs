@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using ESRI.ArcGIS.Desktop.AddIns;
+using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.Framework;
+
+using System.Windows.Forms; 
+
+
+namespace ENASGIPS
+{
+    public class ShowDocs : ESRI.ArcGIS.Desktop.AddIns.Button
+    {
+        public ShowDocs()
+        {
+        }
+
+        protected override void OnClick()
+        {
+            string folderPath, QWText;
+
+
+            ITemplates pTemplates = ArcMap.Application.Templates;
+            // Uses the same base folder as ShowMatrix: the folder of the last template entry.
+            folderPath = pTemplates[pTemplates.Count - 1];
+            int ind = folderPath.LastIndexOf("\\");
+            QWText = folderPath.Remove(ind);
+            // This file name is the same text as MyContants.USERGUIDE, but it is written out
+            // again, so changing one leaves the other as it was.
+            string strPath = QWText+"\\"+"ENASGIPSV3.0_Arc10x_User_Guide.pdf";
+            // Opens the file with its default handler. There is no existence check, so a missing
+            // file makes Process.Start throw.
+            System.Diagnostics.Process.Start(strPath);
+        }
+    }
+}
