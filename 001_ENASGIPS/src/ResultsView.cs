@@ -9,7 +9,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using System.Collections;
 
-using ESRI.ArcGIS.SystemUI;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
@@ -17,7 +16,6 @@ using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Display;
 
 using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.GeoDatabaseUI;
 using ESRI.ArcGIS.CartoUI;
 using ESRI.ArcGIS.Output;
 using ESRI.ArcGIS.Display;

@@ -7,7 +7,6 @@ using ESRI.ArcGIS;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.GeoDatabaseUI;
 using ESRI.ArcGIS.CartoUI;
 using ESRI.ArcGIS.Framework;
 
@@ -15,6 +14,30 @@ namespace ENASGIPS
 {
     public partial class ControlPanel : UserControl
     {
+        #region Layers and tables of the document, shared by the add-in's tools and windows
+        public static IFeatureLayer EcoregionLayer { get { return _EcoregionLayer; } }
+        public static IFeatureLayer NAEcoregionsLayer { get { return _NAEcoregionsLayer; } }
+        public static IFeatureLayer EcoSimilarityLayer { get { return _EcoSimilarityLayer; } }
+        public static IFeatureLayer SoilClimateCropsCALayer { get { return _SoilClimateCropsCALayer; } }
+        public static IFeatureLayer SoilClimateCropsUSLayer { get { return _SoilClimateCropsUSLayer; } }
+        public static IFeatureLayer SoilClimateCropsEULayer { get { return _SoilClimateCropsEULayer; } }
+        public static IFeatureLayer CropCanLayer { get { return _CropCanLayer; } }
+        public static IFeatureLayer CropUSLayer { get { return _CropUSLayer; } }
+        public static IFeatureLayer CropEULayer { get { return _CropEULayer; } }
+        public static IFeatureLayer EcoregionsCountriesLayer { get { return _EcoregionsCountriesLayer; } }
+        public static ITable TableEcoSum { get { return _TableEcoSum; } }
+        public static ITable TableMatrix { get { return _TableMatrix; } }
+        public static ITable TableRegionsList { get { return _TableRegionsList; } }
+        #endregion
+
+        /// <summary>
+        /// Brings the similarity tab, which holds both model tabs, to the front.
+        /// </summary>
+        private void tabPage1_Click(object sender, EventArgs e)
+        {
+            TabInformation.SelectedTab = tabPage1;
+        }
+
 
         #region "Create SQS statements an set values for enable controls" 
         

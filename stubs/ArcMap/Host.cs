@@ -1,0 +1,206 @@
+// Stand-in for ArcMap itself (a host program, not rebuilt): it reads an add-in's Config.esaddin,
+// loads the add-in's library, hands the application to the add-in's startup object, creates the
+// add-in's commands and tools, opens a document, and creates each dockable window on first use.
+// The start program and the tests load the add-in through it the same way.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.Desktop.AddIns;
+using ESRI.ArcGIS.esriSystem;
+
+namespace ESRI.ArcGIS.Framework
+{
+    public class ArcMapApplication : IApplication, IMxApplication, IDockableWindowManager
+    {
+        public readonly List<AddInCommand> Commands = new List<AddInCommand>();
+        private readonly Dictionary<string, XElement> _windowSpecs = new Dictionary<string, XElement>();
+        private readonly Dictionary<string, AddInDockableWindow> _windows = new Dictionary<string, AddInDockableWindow>();
+        private Assembly _library;
+        private string _namespace;
+
+        public MxDocument Doc { get; private set; }
+        public IDocument Document { get { return Doc; } }
+        public object CurrentTool { get; set; }
+
+        /// <summary>Where the main window shows the dockable windows; null shows each in a window of its own.</summary>
+        public Control DockSite;
+
+        /// <summary>The document's path, written with backslashes.</summary>
+        public ITemplates Templates
+        {
+            get { return new TemplateList(Doc.Path.Replace('/', '\\')); }
+        }
+
+        /// <summary>Loads the add-in that configFile describes, then opens the document.</summary>
+        public static ArcMapApplication Start(string configFile, string documentFile)
+        {
+            var app = new ArcMapApplication();
+            app.LoadAddIn(configFile);
+            app.Doc = new MxDocument(documentFile);
+            return app;
+        }
+
+        private static IEnumerable<XElement> Named(XContainer parent, string name)
+        {
+            return parent.Descendants().Where(e => e.Name.LocalName == name);
+        }
+
+        private void LoadAddIn(string configFile)
+        {
+            XDocument config = XDocument.Load(configFile);
+            XElement addIn = Named(config, "AddIn").Single();
+            _library = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(configFile)), (string)addIn.Attribute("library")));
+            _namespace = (string)addIn.Attribute("namespace");
+
+            foreach (Type type in _library.GetTypes().Where(t => t.GetCustomAttributes(typeof(StartupObjectAttribute), false).Length > 0))
+                ((AddInEntryPoint)Activator.CreateInstance(type, true)).Initialize(this);
+
+            foreach (XElement command in Named(addIn, "Commands").Elements())
+                Commands.Add(new AddInCommand(this, (string)command.Attribute("id"), (string)command.Attribute("caption"),
+                                              Activator.CreateInstance(AddInType(command))));
+            foreach (XElement window in Named(addIn, "DockableWindow"))
+                _windowSpecs[(string)window.Attribute("id")] = window;
+        }
+
+        private Type AddInType(XElement element)
+        {
+            return _library.GetType(_namespace + "." + (string)element.Attribute("class"), true);
+        }
+
+        public AddInCommand Command(string id)
+        {
+            return Commands.Single(c => c.Id == id);
+        }
+
+        /// <summary>The add-in's dockable window of that id, created on first use; null for an unknown id.</summary>
+        public IDockableWindow GetDockableWindow(UID id)
+        {
+            string key = (string)id.Value;
+            AddInDockableWindow window;
+            if (!_windows.TryGetValue(key, out window))
+            {
+                XElement spec;
+                if (!_windowSpecs.TryGetValue(key, out spec))
+                    return null;
+                var impl = (DockableWindow)Activator.CreateInstance(AddInType(spec));
+                impl.Hook = this;
+                window = new AddInDockableWindow(this, (string)spec.Attribute("caption"), Control.FromHandle(impl.OnCreateChild()));
+                _windows[key] = window;
+            }
+            return window;
+        }
+
+        private class TemplateList : ITemplates
+        {
+            private readonly string[] _paths;
+
+            public TemplateList(params string[] paths)
+            {
+                _paths = paths;
+            }
+
+            public int Count { get { return _paths.Length; } }
+            public string this[int index] { get { return _paths[index]; } }
+        }
+    }
+
+    /// <summary>A button or tool of the add-in.</summary>
+    public class AddInCommand
+    {
+        private readonly ArcMapApplication _app;
+        public readonly string Id;
+        public readonly string Caption;
+        public readonly object Instance;
+
+        internal AddInCommand(ArcMapApplication app, string id, string caption, object instance)
+        {
+            _app = app;
+            Id = id;
+            Caption = caption;
+            Instance = instance;
+        }
+
+        public bool IsTool { get { return Instance is Tool; } }
+
+        /// <summary>Asks the command to update itself, as the host does before it shows it, and answers Enabled.</summary>
+        public bool Update()
+        {
+            var button = Instance as Desktop.AddIns.Button;
+            if (button != null)
+            {
+                button.OnUpdate();
+                return button.Enabled;
+            }
+            ((Tool)Instance).OnUpdate();
+            return ((Tool)Instance).Enabled;
+        }
+
+        /// <summary>A button runs; a tool becomes the current tool.</summary>
+        public void Click()
+        {
+            if (!Update())
+                return;
+            var button = Instance as Desktop.AddIns.Button;
+            if (button != null)
+            {
+                button.OnClick();
+                return;
+            }
+            _app.CurrentTool = this;
+            ((Tool)Instance).OnActivate();
+        }
+
+        /// <summary>A click on the map at pixel x, y, passed to the tool.</summary>
+        public void MouseDown(int x, int y)
+        {
+            ((Tool)Instance).OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+    }
+
+    /// <summary>An add-in's dockable window: its control, shown at the host's dock site or in a window of its own.</summary>
+    public class AddInDockableWindow : IDockableWindow
+    {
+        private readonly ArcMapApplication _app;
+        private readonly string _caption;
+        public readonly Control Child;
+        private Form _form;
+
+        internal AddInDockableWindow(ArcMapApplication app, string caption, Control child)
+        {
+            _app = app;
+            _caption = caption;
+            Child = child;
+        }
+
+        public void Show(bool show)
+        {
+            if (show && Child.Parent == null)
+            {
+                if (_app.DockSite != null)
+                {
+                    Child.Dock = DockStyle.Fill;
+                    _app.DockSite.Controls.Add(new TabPage(_caption) { Controls = { Child } });
+                }
+                else
+                {
+                    _form = new Form { Text = _caption, AutoScroll = true, ClientSize = Child.Size };
+                    _form.Controls.Add(Child);
+                    _form.FormClosing += (s, e) => { e.Cancel = true; Show(false); };
+                }
+            }
+            Control frame = _form ?? Child.Parent;
+            frame.Visible = show;
+            Child.Visible = show;
+        }
+
+        public bool IsVisible()
+        {
+            return Child.Parent != null && Child.Visible && (_form == null || _form.Visible);
+        }
+    }
+}
