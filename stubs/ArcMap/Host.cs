@@ -27,8 +27,11 @@ namespace ESRI.ArcGIS.Framework
         public IDocument Document { get { return Doc; } }
         public object CurrentTool { get; set; }
 
-        /// <summary>Where the main window shows the dockable windows; null shows each in a window of its own.</summary>
-        public Control DockSite;
+        /// <summary>
+        /// Where the main window shows the dockable windows, by their InitialPlacement position
+        /// (left, bottom); a window with no site here is shown in a window of its own.
+        /// </summary>
+        public readonly Dictionary<string, Control> DockSites = new Dictionary<string, Control>();
 
         /// <summary>The document's path, written with backslashes.</summary>
         public ITemplates Templates
@@ -89,7 +92,10 @@ namespace ESRI.ArcGIS.Framework
                     return null;
                 var impl = (DockableWindow)Activator.CreateInstance(AddInType(spec));
                 impl.Hook = this;
-                window = new AddInDockableWindow(this, (string)spec.Attribute("caption"), Control.FromHandle(impl.OnCreateChild()));
+                XElement placement = spec.Elements().FirstOrDefault(e => e.Name.LocalName == "InitialPlacement");
+                Control site;
+                DockSites.TryGetValue(placement == null ? "" : (string)placement.Attribute("position"), out site);
+                window = new AddInDockableWindow((string)spec.Attribute("caption"), site, Control.FromHandle(impl.OnCreateChild()));
                 _windows[key] = window;
             }
             return window;
@@ -162,45 +168,38 @@ namespace ESRI.ArcGIS.Framework
         }
     }
 
-    /// <summary>An add-in's dockable window: its control, shown at the host's dock site or in a window of its own.</summary>
+    /// <summary>An add-in's dockable window: its control, shown at its dock site or in a window of its own.</summary>
     public class AddInDockableWindow : IDockableWindow
     {
-        private readonly ArcMapApplication _app;
-        private readonly string _caption;
         public readonly Control Child;
-        private Form _form;
+        private readonly Control _frame;
 
-        internal AddInDockableWindow(ArcMapApplication app, string caption, Control child)
+        internal AddInDockableWindow(string caption, Control site, Control child)
         {
-            _app = app;
-            _caption = caption;
             Child = child;
+            if (site != null)
+            {
+                Child.Dock = DockStyle.Fill;
+                site.Controls.Add(Child);
+                _frame = site;
+            }
+            else
+            {
+                var form = new Form { Text = caption, AutoScroll = true, ClientSize = Child.Size };
+                form.Controls.Add(Child);
+                form.FormClosing += (s, e) => { e.Cancel = true; form.Hide(); };
+                _frame = form;
+            }
         }
 
         public void Show(bool show)
         {
-            if (show && Child.Parent == null)
-            {
-                if (_app.DockSite != null)
-                {
-                    Child.Dock = DockStyle.Fill;
-                    _app.DockSite.Controls.Add(new TabPage(_caption) { Controls = { Child } });
-                }
-                else
-                {
-                    _form = new Form { Text = _caption, AutoScroll = true, ClientSize = Child.Size };
-                    _form.Controls.Add(Child);
-                    _form.FormClosing += (s, e) => { e.Cancel = true; Show(false); };
-                }
-            }
-            Control frame = _form ?? Child.Parent;
-            frame.Visible = show;
-            Child.Visible = show;
+            _frame.Visible = show;
         }
 
         public bool IsVisible()
         {
-            return Child.Parent != null && Child.Visible && (_form == null || _form.Visible);
+            return _frame.Visible;
         }
     }
 }
