@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Globalization;
+using System.Linq;
 
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS;
@@ -14,6 +15,86 @@ namespace ENASGIPS
 {
     public partial class ControlPanel : UserControl
     {
+        /// <summary>
+        /// Add-in wrapper that ArcMap uses to host this control as a dockable window. It creates
+        /// the control on demand and disposes of it along with itself.
+        /// </summary>
+        public class AddinImpl : ESRI.ArcGIS.Desktop.AddIns.DockableWindow
+        {
+            private ControlPanel m_windowUI;
+
+            public AddinImpl()
+            {
+            }
+
+            protected override IntPtr OnCreateChild()
+            {
+                m_windowUI = new ControlPanel(this.Hook);
+                return m_windowUI.Handle;
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (m_windowUI != null)
+                    m_windowUI.Dispose(disposing);
+
+                base.Dispose(disposing);
+            }
+        }
+
+        /// <summary>
+        /// Finds the document's layers and tables by name for the whole add-in, fills the crop
+        /// lists, and starts with no model results.
+        /// </summary>
+        public ControlPanel(object hook)
+        {
+            InitializeComponent();
+            Hook = hook;
+
+            mxDoc = ArcMap.Document;
+            theMap = mxDoc.FocusMap;
+            for (int i = 0; i < theMap.LayerCount; i++)
+            {
+                IFeatureLayer layer = theMap.get_Layer(i) as IFeatureLayer;
+                switch (layer == null ? "" : layer.Name)
+                {
+                    case "Ecoregions": _EcoregionLayer = layer; break;
+                    case "NA Ecoregions": _NAEcoregionsLayer = layer; break;
+                    case "Ecoregion Similarity": _EcoSimilarityLayer = layer; break;
+                    case "Ecoregions Countries": _EcoregionsCountriesLayer = layer; break;
+                    case "Soil Climate Crops CA": _SoilClimateCropsCALayer = layer; break;
+                    case "Soil Climate Crops US": _SoilClimateCropsUSLayer = layer; break;
+                    case "Soil Climate Crops EU": _SoilClimateCropsEULayer = layer; break;
+                    case "Crops CA": _CropCanLayer = layer; break;
+                    case "Crops US": _CropUSLayer = layer; break;
+                    case "Crops EU": _CropEULayer = layer; break;
+                }
+            }
+            IStandaloneTableCollection tables = (IStandaloneTableCollection)theMap;
+            for (int i = 0; i < tables.StandaloneTableCount; i++)
+            {
+                IStandaloneTable table = tables.get_StandaloneTable(i);
+                switch (table.Name)
+                {
+                    case "EcoSum": _TableEcoSum = table.Table; break;
+                    case "Matrix": _TableMatrix = table.Table; break;
+                    case "RegionsList": _TableRegionsList = table.Table; break;
+                }
+            }
+
+            ckListCropsCA.Items.AddRange(GetHashtableCA().Keys.Cast<object>().OrderBy(k => k).ToArray());
+            ckListCropsUS.Items.AddRange(GetHashtableUS().Keys.Cast<object>().OrderBy(k => k).ToArray());
+            ckListCropsEU.Items.AddRange(GetHashtableEU().Keys.Cast<object>().OrderBy(k => k).ToArray());
+
+            ClearModelResults_Click(this, EventArgs.Empty);
+        }
+
+        private object Hook
+        {
+            get;
+            set;
+        }
+
         #region Layers and tables of the document, shared by the add-in's tools and windows
         public static IFeatureLayer EcoregionLayer { get { return _EcoregionLayer; } }
         public static IFeatureLayer NAEcoregionsLayer { get { return _NAEcoregionsLayer; } }
