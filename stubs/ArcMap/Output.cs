@@ -46,7 +46,8 @@ namespace ESRI.ArcGIS.Output
         public void FinishExporting()
         {
             Contexts[_context].Flush();
-            _bitmap.Save(ExportFileName, ImageFormat.Jpeg);
+            using (var file = System.IO.File.Create(ExportFileName))
+                _bitmap.Save(file, ImageFormat.Jpeg);
         }
 
         public void Cleanup()

@@ -60,6 +60,54 @@ namespace ENASGIPS.Tests
             App.Command("HC_ENASGIPSV13a_" + id).Click();
         }
 
+        /// <summary>The control panel, created by its dockable window on first use.</summary>
+        public static ControlPanel Panel
+        {
+            get { return (ControlPanel)Window("ControlPanel").Child; }
+        }
+
+        public static AddInDockableWindow Window(string id)
+        {
+            return (AddInDockableWindow)App.GetDockableWindow(new ESRI.ArcGIS.esriSystem.UIDClass { Value = "HC_ENASGIPSV13a_" + id });
+        }
+
+        /// <summary>A control of the panel (or any field of an object) by its name.</summary>
+        public static T Field<T>(string name, object owner = null)
+        {
+            owner = owner ?? Panel;
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Clicks the panel's button of that name, as a user does.</summary>
+        public static void Press(string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(button), new object[] { EventArgs.Empty });
+        }
+
+        public static void Tick(string checkBox, bool ticked = true)
+        {
+            Field<CheckBox>(checkBox).Checked = ticked;
+        }
+
+        /// <summary>The pixel of the map view at the map point x, y.</summary>
+        public static System.Drawing.Point PixelOf(double x, double y)
+        {
+            var extent = App.Doc.Map.Extent;
+            var size = ((ESRI.ArcGIS.Display.ScreenDisplay)App.Doc.Map.ScreenDisplay).DeviceSize;
+            return new System.Drawing.Point((int)((x - extent.XMin) * size.Width / extent.Width), (int)((extent.YMax - y) * size.Height / extent.Height));
+        }
+
+        /// <summary>Runs the action and answers the text of the identify windows it opened, each closed.</summary>
+        public static string Identified(Action action)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            action();
+            var opened = Application.OpenForms.Cast<Form>().Where(f => f.Text == "Identify" && !before.Contains(f)).ToList();
+            string text = string.Join("\n", opened.Select(f => f.Controls["Results"].Text));
+            opened.ForEach(f => f.Close());
+            return text;
+        }
+
         /// <summary>Runs the action and answers the texts of the message boxes it showed, each closed at once.</summary>
         public static List<string> Messages(Action action)
         {
