@@ -184,6 +184,7 @@ namespace ENASGIPS
             this.Size = new System.Drawing.Size(1000, 596);
             this.Load += new System.EventHandler(this.ResultsView_Load);
             this.VisibleChanged += new System.EventHandler(this.ResultsView_VisibilityChanged);
+            this.VisibleChanged += new System.EventHandler(this.ResultsView_DockVisibilityChanged);
             ((System.ComponentModel.ISupportInitialize)(this.chart1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);

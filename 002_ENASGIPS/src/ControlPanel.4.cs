@@ -608,5 +608,118 @@ namespace ENASGIPS
                 Globalvar.GtargetContinent = "";
             }
         }
+
+        private void btnRunSimilarityModelH_Click(object sender, EventArgs e)
+        {
+            // The holistic model weighs the five factors alike.
+            Globalvar.SimilarityMode = "2020202020";
+            RunSimilarityModel(ModelThresholdCombo, chkboxOppositeContinent, dataGridViewSelected, ShowResults, GenerateHTMLReport);
+        }
+
+        /// <summary>
+        /// Weighs only the factors ticked in SIMGroup, alike: two digits a factor in the order
+        /// temperature, precipitation, organic carbon, pH, texture, "99" for one factor alone
+        /// (its full weight in two digits) and "00" for an unticked one.
+        /// </summary>
+        private void btnRunSimilarityModelWOE_Click(object sender, EventArgs e)
+        {
+            CheckBox[] factors = { UseTemperatureSim, UsePrecipitationSim, useOrganicCarbonSIM, usepHSIM, useTextureRankSIM };
+            int ticked = factors.Count(f => f.Checked);
+            string weight = ticked == 1 ? "99" : (ticked == 0 ? 0 : 100 / ticked).ToString("00");
+            Globalvar.SimilarityMode = string.Concat(factors.Select(f => f.Checked ? weight : "00"));
+            RunSimilarityModel(ModelThresholdComboWOE, chkboxOppositeContinentWOE, dataGridViewSelectedWOE, ShowResultsWOE, GenerateHTMLReportWOE);
+        }
+
+        /// <summary>
+        /// Finds the ecoregions similar to the root (Globalvar.GEco_code): the matrix rows of the
+        /// root whose score, weighted by Globalvar.SimilarityMode, is above the threshold (the
+        /// holistic model reads SIMSCORE itself), on the other continent than the root's when
+        /// oppositeContinent is ticked. It sets MatchingEcoRegions, lists the matches in the
+        /// grid and shows them on EcoSimilarityLayer.
+        /// </summary>
+        private void RunSimilarityModel(ComboBox thresholdCombo, CheckBox oppositeContinent, DataGridView grid, System.Windows.Forms.Button showResults, System.Windows.Forms.Button generateReport)
+        {
+            Globalvar.Threshold = thresholdCombo.Text;
+            String EcoCodeSql = ("" + Globalvar.GEco_code).Replace("'", "''");
+            decimal threshold = Convert.ToDecimal("0." + Globalvar.Threshold, System.Globalization.CultureInfo.InvariantCulture) * 100;
+
+            Globalvar.GtargetContinent = "";
+            if (oppositeContinent.Checked)
+            {
+                IQueryFilter continentFilter = new QueryFilterClass();
+                continentFilter.WhereClause = "ECO_CODE = '" + EcoCodeSql + "'";
+                IRow rootRow = TableEcoSum.Search(continentFilter, false).NextRow();
+                string rootContinent = rootRow == null ? "" : Convert.ToString(rootRow.get_Value(TableEcoSum.FindField("CONTINENT")));
+                continentFilter.WhereClause = "CONTINENT <> '" + rootContinent.Replace("'", "''") + "'";
+                IRow otherRow = TableEcoSum.Search(continentFilter, false).NextRow();
+                Globalvar.GtargetContinent = otherRow == null ? "" : Convert.ToString(otherRow.get_Value(TableEcoSum.FindField("CONTINENT")));
+            }
+
+            IQueryFilter matrixFilter = new QueryFilterClass();
+            matrixFilter.WhereClause = "RootEco = '" + EcoCodeSql + "'";
+            if (Globalvar.SimilarityMode == "2020202020")
+            {
+                matrixFilter.WhereClause += " and SIMSCORE > 0." + Globalvar.Threshold;
+            }
+            matrixFilter.WhereClause += " ORDER BY ECO_CODE ASC";
+
+            grid.Rows.Clear();
+            grid.ColumnCount = 3;
+            grid.Columns[0].Name = "Ecoregion";
+            grid.Columns[1].Name = "Name (regions)";
+            grid.Columns[2].Name = "Score";
+            var matches = new List<string>();
+            ICursor matrixCursor = TableMatrix.Search(matrixFilter, false);
+            IRow matrixRow;
+            while ((matrixRow = matrixCursor.NextRow()) != null)
+            {
+                string ecoCode = Convert.ToString(matrixRow.get_Value(TableMatrix.FindField("ECO_CODE")));
+                decimal score = WeightedScore(matrixRow, Globalvar.SimilarityMode);
+                if (Globalvar.SimilarityMode != "2020202020" && score <= threshold)
+                {
+                    continue;
+                }
+                IQueryFilter ecoFilter = new QueryFilterClass();
+                ecoFilter.WhereClause = "ECO_CODE = '" + ecoCode.Replace("'", "''") + "'";
+                IRow ecoRow = TableEcoSum.Search(ecoFilter, false).NextRow();
+                if (Globalvar.GtargetContinent != "" && Convert.ToString(ecoRow.get_Value(TableEcoSum.FindField("CONTINENT"))) != Globalvar.GtargetContinent)
+                {
+                    continue;
+                }
+                matches.Add("'" + ecoCode.Replace("'", "''") + "'");
+                grid.Rows.Add(ecoCode, Convert.ToString(ecoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + " (" + Convert.ToString(ecoRow.get_Value(TableEcoSum.FindField("RegionsList"))) + ")", Convert.ToInt16(score));
+            }
+            Globalvar.MatchingEcoRegions = string.Join(",", matches);
+
+            grid.ColumnHeadersVisible = matches.Count > 0;
+            grid.RowHeadersVisible = false;
+            if (matches.Count == 0)
+            {
+                grid.ColumnCount = 1;
+                grid.Rows.Add("<<< no matching Ecoregions >>>");
+            }
+            showResults.Enabled = matches.Count > 0;
+            generateReport.Enabled = matches.Count > 0;
+
+            ((IFeatureLayerDefinition2)EcoSimilarityLayer).DefinitionExpression = "ECO_CODE IN (" + Globalvar.MatchingEcoRegions + ")";
+            ShowEcoregionLayer.Checked = true;
+            mxDoc.ActiveView.Refresh();
+        }
+
+        /// <summary>
+        /// The match's score out of 100: each factor score as a truncated percentage times its two
+        /// weight digits over 100, as the similarity report computes it.
+        /// </summary>
+        private decimal WeightedScore(IRow matrixRow, string similarityMode)
+        {
+            string[] scoreFields = { "TEMP_SCORE", "PREC_SCORE", "OC_SCORE", "PH_SCORE", "TX_SCORE" };
+            decimal score = 0;
+            for (int i = 0; i < scoreFields.Length; i++)
+            {
+                decimal weight = Convert.ToDecimal(similarityMode.Substring(2 * i, 2)) / 100;
+                score += Decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(Convert.ToString(matrixRow.get_Value(TableMatrix.FindField(scoreFields[i]))))) * 100) * weight;
+            }
+            return score;
+        }
     }
 }

@@ -137,6 +137,7 @@ namespace ENASGIPS
             this.GenerateHTMLReport.Click += new System.EventHandler(this.GenerateHTMLReport_Click);
             this.ClearModelResults.Click += new System.EventHandler(this.ClearModelResults_Click);
             this.CrankMatrixReport.Click += new System.EventHandler(this.CrankMatrixReport_Click_1);
+            this.btnRunSimilarityModelH.Click += new System.EventHandler(this.btnRunSimilarityModelH_Click);
 
             System.Windows.Forms.TabPage woe = this.WeightsOfEvidence;
             this.SelectRootEcoregionWOE = Place(woe, new System.Windows.Forms.Button(), "Select Root Ecoregion", 5, 5, 170, 28);
@@ -162,11 +163,13 @@ namespace ENASGIPS
             this.ShowResultsWOE.Click += new System.EventHandler(this.ShowResultsWOE_Click);
             this.GenerateHTMLReportWOE.Click += new System.EventHandler(this.GenerateHTMLReportWOE_Click);
             this.ClearModelResultsWOE.Click += new System.EventHandler(this.ClearModelResultsWOE_Click);
+            this.btnRunSimilarityModelWOE.Click += new System.EventHandler(this.btnRunSimilarityModelWOE_Click);
 
             foreach (System.Windows.Forms.ComboBox threshold in new[] { this.ModelThresholdCombo, this.ModelThresholdComboWOE })
             {
                 threshold.Items.AddRange(new object[] { "95", "90", "85", "80", "75", "70", "65", "60" });
-                threshold.Text = "80";
+                threshold.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+                threshold.SelectedItem = "80";
             }
             foreach (System.Windows.Forms.TextBox root in new[] { this.RootEcoregion, this.RootEcoregionWOE })
                 root.ReadOnly = true;

@@ -179,7 +179,6 @@ namespace ESRI.ArcGIS.Framework
             Child = child;
             if (site != null)
             {
-                Child.Dock = DockStyle.Fill;
                 site.Controls.Add(Child);
                 _frame = site;
             }

@@ -28,7 +28,7 @@ namespace ESRI.ArcGIS.Framework
 
             _map = new MapPanel(app) { Dock = DockStyle.Fill };
             var left = new Panel { Dock = DockStyle.Left, Width = 440, Visible = false, AutoScroll = true };
-            var bottom = new Panel { Dock = DockStyle.Bottom, Height = 330, Visible = false, AutoScroll = true };
+            var bottom = new Panel { Dock = DockStyle.Bottom, Height = 420, Visible = false, AutoScroll = true };
             app.DockSites["left"] = left;
             app.DockSites["bottom"] = bottom;
 

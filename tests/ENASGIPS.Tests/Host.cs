@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -46,13 +47,11 @@ namespace ENASGIPS.Tests
             return folder;
         }
 
+        /// <summary>Copies the folder as it is, symbolic links included (DOCUMENTS is Documents).</summary>
         private static void CopyFolder(string from, string to)
         {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (string folder in Directory.GetDirectories(from))
-                CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
+            using (var copy = Process.Start("cp", "-a \"" + from + "\" \"" + to + "\""))
+                copy.WaitForExit();
         }
 
         public static void Click(string id)
