@@ -78,9 +78,9 @@ namespace ENASGIPS.Tests
         }
 
         /// <summary>Clicks the panel's button of that name, as a user does.</summary>
-        public static void Press(string button)
+        public static void Press(string button, object owner = null)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(button), new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(button, owner), new object[] { EventArgs.Empty });
         }
 
         public static void Tick(string checkBox, bool ticked = true)
