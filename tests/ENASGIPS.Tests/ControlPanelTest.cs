@@ -49,6 +49,7 @@ namespace ENASGIPS.Tests
         public void MapToolIdentifiesTheFeatureOfItsLayerUnderTheClick(string tool, double x, double y, string attribute)
         {
             var panel = Host.Panel;
+            Host.App.Doc.Map.Layers.OfType<FeatureLayer>().ToList().ForEach(l => l.DefinitionExpression = null);
             Host.Click(tool);
             var pixel = Host.PixelOf(x, y);
             string identified = Host.Identified(() => Host.App.Command("HC_ENASGIPSV13a_" + tool).MouseDown(pixel.X, pixel.Y));
@@ -133,6 +134,7 @@ namespace ENASGIPS.Tests
         {
             var panel = Host.Panel;
             var ecoregions = Layer("Ecoregions");
+            ecoregions.Clear();
             ecoregions.Selected.AddRange(ecoregions.Features("ECO_CODE = 'PA0445'"));
             Host.Press("SelectRootEcoregionHolistic");
             Host.Tick("ShowEcoregionLayer");
