@@ -75,6 +75,17 @@ namespace ESRI.ArcGIS.Framework
             return _library.GetType(_namespace + "." + (string)element.Attribute("class"), true);
         }
 
+        /// <summary>Shows the dockable windows whose initial placement is not hidden, as ArcMap does at start.</summary>
+        public void ShowInitialWindows()
+        {
+            foreach (KeyValuePair<string, XElement> spec in _windowSpecs.ToList())
+            {
+                XElement placement = spec.Value.Elements().FirstOrDefault(e => e.Name.LocalName == "InitialPlacement");
+                if (placement != null && (string)placement.Attribute("state") != "hidden")
+                    GetDockableWindow(new UIDClass { Value = spec.Key }).Show(true);
+            }
+        }
+
         public AddInCommand Command(string id)
         {
             return Commands.Single(c => c.Id == id);

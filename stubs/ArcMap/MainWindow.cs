@@ -48,6 +48,8 @@ namespace ESRI.ArcGIS.Framework
             Controls.Add(tools);
             Controls.Add(status);
 
+            app.ShowInitialWindows();
+
             var update = new Timer { Interval = 500 };
             update.Tick += (s, e) =>
             {

@@ -48,7 +48,6 @@ namespace ENASGIPS.Tests
         [InlineData("DoEUIdentify", -6.0, 39.0, "HWSDTaxon: Calcaric Regosols")]
         public void MapToolIdentifiesTheFeatureOfItsLayerUnderTheClick(string tool, double x, double y, string attribute)
         {
-            var panel = Host.Panel;
             Host.App.Doc.Map.Layers.OfType<FeatureLayer>().ToList().ForEach(l => l.DefinitionExpression = null);
             Host.Click(tool);
             var pixel = Host.PixelOf(x, y);
@@ -94,7 +93,6 @@ namespace ENASGIPS.Tests
         [Fact]
         public void SelectRootEcoregionAsksForExactlyOneEcoregion()
         {
-            var panel = Host.Panel;
             var ecoregions = Layer("Ecoregions");
             ecoregions.Clear();
             Assert.Equal(new[] { "No ecoregion selected. Select only 1 ecoregion to serve as the root ecoregion." },
@@ -132,7 +130,6 @@ namespace ENASGIPS.Tests
         [Fact]
         public void ClearModelResultsResetsBothTabsAndTheMapSelection()
         {
-            var panel = Host.Panel;
             var ecoregions = Layer("Ecoregions");
             ecoregions.Clear();
             ecoregions.Selected.AddRange(ecoregions.Features("ECO_CODE = 'PA0445'"));
@@ -150,7 +147,6 @@ namespace ENASGIPS.Tests
         [Fact]
         public void GenerateQueryReportWritesTheReportAndMapAndOpensThem()
         {
-            var panel = Host.Panel;
             string documents = Path.Combine(Host.Folder, "Documents");
             var opened = Host.Opened(() => Host.Press("GenerateQueryReport"));
             Assert.True(File.Exists(Path.Combine(documents, "QueryReport.htm")));

@@ -34,6 +34,7 @@ namespace ENASGIPS.Tests
                     AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(Folder, true);
                     _app = ArcMapApplication.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.esaddin"),
                                                    Path.Combine(Folder, "ENASGIPS.mxd"));
+                    _app.ShowInitialWindows();
                 }
                 return _app;
             }

@@ -14,7 +14,6 @@ namespace ENASGIPS.Tests
 
         public ModelTest()
         {
-            var panel = Host.Panel;
             Host.Press("ClearModelResults");
             foreach (string factor in Factors)
                 Host.Tick(factor, false);
