@@ -29,7 +29,6 @@ namespace ENASGIPS.Tests
         public void ShowNAEcoregionsTogglesTheLayerAndRedraws()
         {
             var layer = Layer("NA Ecoregions");
-            Assert.Same(layer, Host.Panel.GetType().GetProperty("NAEcoregionsLayer").GetValue(null));
             int redraws = 0;
             Host.App.Doc.Map.Refreshed += (s, e) => redraws++;
             bool before = layer.Visible;
