@@ -78,12 +78,16 @@ namespace ESRI.ArcGIS.Framework
         /// <summary>Shows the dockable windows whose initial placement is not hidden, as ArcMap does at start.</summary>
         public void ShowInitialWindows()
         {
-            foreach (KeyValuePair<string, XElement> spec in _windowSpecs.ToList())
-            {
-                XElement placement = spec.Value.Elements().FirstOrDefault(e => e.Name.LocalName == "InitialPlacement");
-                if (placement != null && (string)placement.Attribute("state") != "hidden")
+            foreach (KeyValuePair<string, XElement> spec in _windowSpecs)
+                if (Placement(spec.Value, "state") != "hidden")
                     GetDockableWindow(new UIDClass { Value = spec.Key }).Show(true);
-            }
+        }
+
+        /// <summary>An attribute of a dockable window's InitialPlacement, or "" without one.</summary>
+        private static string Placement(XElement spec, string attribute)
+        {
+            XElement placement = Named(spec, "InitialPlacement").FirstOrDefault();
+            return placement == null ? "" : (string)placement.Attribute(attribute) ?? "";
         }
 
         public AddInCommand Command(string id)
@@ -103,9 +107,8 @@ namespace ESRI.ArcGIS.Framework
                     return null;
                 var impl = (DockableWindow)Activator.CreateInstance(AddInType(spec));
                 impl.Hook = this;
-                XElement placement = spec.Elements().FirstOrDefault(e => e.Name.LocalName == "InitialPlacement");
                 Control site;
-                DockSites.TryGetValue(placement == null ? "" : (string)placement.Attribute("position"), out site);
+                DockSites.TryGetValue(Placement(spec, "position"), out site);
                 window = new AddInDockableWindow((string)spec.Attribute("caption"), site, Control.FromHandle(impl.OnCreateChild()));
                 _windows[key] = window;
             }
