@@ -101,12 +101,12 @@ namespace ESRI.ArcGIS.Carto
         public IFeatureClass FeatureClass { get { return _table; } }
         public Color Color = Color.Gray;
 
-        /// <summary>The box around every feature of the layer.</summary>
+        /// <summary>The box around every feature of the layer, whatever its definition expression.</summary>
         public IEnvelope AreaOfInterest
         {
             get
             {
-                var boxes = Features(null).Select(Box).ToList();
+                var boxes = _table.Select(null, null).Rows.Select(Box).ToList();
                 var e = new EnvelopeClass();
                 if (boxes.Count > 0)
                     e.PutCoords(boxes.Min(b => b.XMin), boxes.Min(b => b.YMin), boxes.Max(b => b.XMax), boxes.Max(b => b.YMax));
@@ -132,11 +132,7 @@ namespace ESRI.ArcGIS.Carto
         /// <summary>The features that meet the definition expression and the where clause.</summary>
         public List<Row> Features(string whereClause)
         {
-            var rows = new List<Row>();
-            ICursor cursor = _table.Select(whereClause, DefinitionExpression);
-            for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
-                rows.Add((Row)row);
-            return rows;
+            return _table.Select(whereClause, DefinitionExpression).Rows;
         }
 
         public static EnvelopeClass Box(Row row)

@@ -105,9 +105,13 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly Fields _fields;
         private readonly IEnumerator<Row> _rows;
 
-        internal Cursor(Fields fields, IEnumerable<Row> rows)
+        /// <summary>Every row of the search, whatever NextRow has read.</summary>
+        public readonly List<Row> Rows;
+
+        internal Cursor(Fields fields, List<Row> rows)
         {
             _fields = fields;
+            Rows = rows;
             _rows = rows.GetEnumerator();
         }
 
