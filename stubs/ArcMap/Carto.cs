@@ -4,6 +4,7 @@
 // XMIN, YMIN, XMAX and YMAX columns of its row.
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Drawing;
 using System.Linq;
 using ESRI.ArcGIS.Display;
@@ -264,19 +265,39 @@ namespace ESRI.ArcGIS.Carto
             Draw(ExportJPEGClass.DeviceContext(hDC), Rectangle.FromLTRB(pixelBounds.left, pixelBounds.top, pixelBounds.right, pixelBounds.bottom));
         }
 
-        /// <summary>Draws the visible layers, the first layer on top, and the selection.</summary>
+        /// <summary>
+        /// The layers the last drawing left out, each with the database's message for its refused
+        /// definition expression; empty when every visible layer was drawn.
+        /// </summary>
+        public string NotDrawn { get; private set; }
+
+        /// <summary>
+        /// Draws the visible layers, the first layer on top, and the selection. A layer whose definition
+        /// expression the database refuses draws nothing, and NotDrawn names it.
+        /// </summary>
         public void Draw(Graphics g, Rectangle bounds)
         {
             var display = (ScreenDisplay)ScreenDisplay;
+            var notDrawn = new List<string>();
             g.FillRectangle(Brushes.White, bounds);
             for (int i = Layers.Count - 1; i >= 0; i--)
             {
                 var layer = Layers[i] as FeatureLayer;
                 if (layer == null || !layer.Visible)
                     continue;
+                List<Row> features;
+                try
+                {
+                    features = layer.Features(null);
+                }
+                catch (DbException e)
+                {
+                    notDrawn.Add(layer.Name + " not drawn: " + e.Message.Replace("\r\n", " "));
+                    continue;
+                }
                 using (var fill = new SolidBrush(Color.FromArgb(110, layer.Color)))
                 using (var pen = new Pen(layer.Color))
-                    foreach (Row row in layer.Features(null))
+                    foreach (Row row in features)
                     {
                         RectangleF r = display.ToPixels(FeatureLayer.Box(row), bounds);
                         g.FillRectangle(fill, r);
@@ -290,6 +311,7 @@ namespace ESRI.ArcGIS.Carto
                         RectangleF r = display.ToPixels(FeatureLayer.Box(row), bounds);
                         g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
                     }
+            NotDrawn = string.Join("; ", notDrawn);
         }
     }
 }

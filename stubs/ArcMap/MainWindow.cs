@@ -1,7 +1,8 @@
 // Stand-in for ArcMap's main window (ArcMap is a host program and a renderer, not rebuilt): a toolbar
 // of the add-in's commands and tools and the host's own select-features tool, a map panel that draws
 // the visible layers' boxes and the selection and passes clicks to the current tool, a status line
-// with the focus map's distance units, and the sites where the add-in's dockable windows show.
+// with the focus map's distance units and the layers it could not draw, and the sites where the
+// add-in's dockable windows show.
 using System;
 using System.Drawing;
 using System.Linq;
@@ -60,7 +61,8 @@ namespace ESRI.ArcGIS.Framework
                         button.Enabled = c.Update();
                     button.Checked = app.CurrentTool == (c ?? SelectFeaturesTool);
                 }
-                _status.Text = "Distance units: " + app.Doc.Map.DistanceUnits;
+                string notDrawn = app.Doc.Map.NotDrawn;
+                _status.Text = "Distance units: " + app.Doc.Map.DistanceUnits + (string.IsNullOrEmpty(notDrawn) ? "" : "    " + notDrawn);
             };
             update.Start();
         }
