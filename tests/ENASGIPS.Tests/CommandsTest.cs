@@ -46,8 +46,8 @@ namespace ENASGIPS.Tests
 
         /// <summary>
         /// ShowDocs hands the guide beside the document to the shell. Mono's shell-open refuses an
-        /// existing file that is not a program ("Access denied") and calls xdg-open only for a
-        /// missing one, so here the refusal shows that the guide was found where the command looked.
+        /// existing file that is not a program ("Access denied") and opens nothing, so here the
+        /// refusal shows that the guide was found where the command looked.
         /// </summary>
         [Fact]
         public void ShowDocsOpensTheUserGuideBesideTheDocument()
