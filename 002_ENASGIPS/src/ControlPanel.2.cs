@@ -427,7 +427,9 @@ namespace ENASGIPS
                         ICursor tableRegionsListCursor = TableRegionsList.Search(queryFilter, false);
                         IRow reomsListRow = null;
                         reomsListRow = tableRegionsListCursor.NextRow();
-                        contents_string = contents_string + " - ("+reomsListRow.get_Value(tableRegionsListCursor.FindField("RegionsList"))+")";
+                        // A match with no regions list row is listed by its name alone.
+                        if (reomsListRow != null)
+                            contents_string = contents_string + " - ("+reomsListRow.get_Value(tableRegionsListCursor.FindField("RegionsList"))+")";
                         contents_string = contents_string + "</td>";
                         contents_string = contents_string + "<td>";
                         contents_string = contents_string + simScoreInt; //string
@@ -488,9 +490,10 @@ namespace ENASGIPS
             if (System.IO.File.Exists(filepath))
             {
                 System.Diagnostics.Process process = new System.Diagnostics.Process();
-                // The report path is handed to Internet Explorer as its command-line argument.
+                // The report path is handed to Internet Explorer as its command-line argument, in
+                // quotes so that a folder name with spaces stays one argument.
                 process.StartInfo.FileName = "iexplore.exe";
-                process.StartInfo.Arguments = filepath;
+                process.StartInfo.Arguments = "\"" + filepath + "\"";
                 process.Start();
             }
             else

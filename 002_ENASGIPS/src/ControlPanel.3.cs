@@ -15,11 +15,20 @@ namespace ENASGIPS
     public partial class ControlPanel : UserControl
     {
         /// <summary>
+        /// The first five characters of a value's text, cut rather than rounded, so 12.3456 shows
+        /// as 12.34; text of five characters or fewer, such as 5.5, is shown whole.
+        /// </summary>
+        internal static string CutToFive(string text)
+        {
+            return text.Length > 5 ? text.Remove(5) : text;
+        }
+
+        /// <summary>
         /// Builds the whole report in memory, then deletes and rewrites Similarity.html and opens
         /// it. It relies on Globalvar.GEco_code, MatchingEcoRegions and SimilarityMode being set
         /// beforehand, and on the root code having rows in TableEcoSum and TableRegionsList.
-        /// Nothing here catches exceptions, so a missing row or a short value stops the run before
-        /// the file step and leaves the previous report on disk.
+        /// Nothing here catches exceptions, so a missing row stops the run before the file step and
+        /// leaves the previous report on disk.
         /// </summary>
         private void GenerateHTMLReport_Click(object sender, EventArgs e)
         {
@@ -144,9 +153,9 @@ namespace ENASGIPS
 
             //Grab the similarity mode 
             String whichRasters = Convert.ToString(Globalvar.SimilarityMode);
-            // NumResults is the character length of the MatchingEcoRegions string, not a count of
-            // regions. It is used only as the colspan of the comparison header cells.
-            Int32 NumResults = Globalvar.MatchingEcoRegions.Length;
+            // NumResults is the number of comparison regions, counted below. It is used only as
+            // the colspan of the comparison header cells.
+            Int32 NumResults;
 
             //Get the columns from the matching eco regions
             pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')";
@@ -166,6 +175,7 @@ namespace ENASGIPS
             {
                 Counter += 1;
             }
+            NumResults = Counter;
             // The counting loop leaves the cursor exhausted, and ArcObjects cursors only move
             // forward, so the search is run again before the rows are read.
             SearchCursor = TableEcoSum.Search(pQFilter, false);
@@ -238,7 +248,7 @@ namespace ENASGIPS
                 SimAsInt16 = Convert.ToInt16(similarity);
                 htmlstring += "<TD>" + SimAsInt16 + "</TD>";
 
-                htmlstring += "</TD>";
+                htmlstring += "</TR>";
 
             }
             //Close the similarity score table
@@ -261,11 +271,10 @@ namespace ENASGIPS
                 htmlstring += "<br/><h3 align='left'>***** TEMPERATURE (C) ******</h3>";
                 htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                // Remove(5) keeps the first five characters and cuts rather than rounds, so
-                // 12.3456 shows as 12.34 and -3.2145 as -3.21. A value of five characters or
-                // fewer, including a null that became an empty string, makes Remove throw.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp MEAN: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5) + " ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnTemp"))).Remove(5) + "   ]</h4>";
+                // CutToFive keeps the first five characters and cuts rather than rounds, so
+                // 12.3456 shows as 12.34 and -3.2145 as -3.21; a shorter value is shown whole.
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp")))) + " ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnTemp")))) + "   ]</h4>";
                 // The first header row has a blank corner, one root column, then one cell spanning
                 // the comparison columns.
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
@@ -332,7 +341,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -345,7 +354,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -356,7 +365,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -369,7 +378,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -380,7 +389,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -393,7 +402,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -404,7 +413,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))));
                 htmlstring += "</td>";
 
 
@@ -418,7 +427,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -429,7 +438,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -442,7 +451,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -453,7 +462,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -466,7 +475,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))));
                     htmlstring += "</td>";
                 }
                 htmlstring += "</tr>";
@@ -476,7 +485,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -489,7 +498,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -500,7 +509,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -513,7 +522,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -524,7 +533,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -537,7 +546,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -549,7 +558,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -562,7 +571,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -573,7 +582,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -586,7 +595,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -597,7 +606,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -610,7 +619,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -621,7 +630,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -634,7 +643,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))));
                     htmlstring += "</td>";
                 }
 
@@ -663,7 +672,7 @@ namespace ENASGIPS
                 htmlstring += "<br/><h3 align='left'>***** PRECIPITATION (MM) ******</h3>";
                 htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnPrec"))).Remove(5) + "   ]</h4>";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec")))) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnPrec")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
                 htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
@@ -723,7 +732,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -736,7 +745,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -747,7 +756,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -760,7 +769,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -771,7 +780,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -784,7 +793,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -795,7 +804,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -808,7 +817,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -819,7 +828,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -832,7 +841,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -843,7 +852,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -856,7 +865,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))));
                     htmlstring += "</td>";
                 }
                 htmlstring += "</tr>";
@@ -866,7 +875,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -879,7 +888,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -890,7 +899,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -903,7 +912,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -914,7 +923,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -927,7 +936,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -941,7 +950,7 @@ namespace ENASGIPS
                 htmlstring += " <td>";
                 // The precipitation field is spelled MEAN_meanSepPrec, unlike MEAN_meanSeptTemp in
                 // the temperature table.
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -954,7 +963,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -965,7 +974,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -978,7 +987,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -989,7 +998,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1002,7 +1011,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -1013,7 +1022,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1026,7 +1035,7 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))).Remove(5);
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))));
                     htmlstring += "</td>";
                 }
 
@@ -1053,8 +1062,8 @@ namespace ENASGIPS
                 htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // The organic carbon mean and STD for the root use the same five-character cut as
-                // the climate values, so each needs more than five characters.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Organic Carbon MEAN: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_OC"))).Remove(5) + " ]  <br/>   [ Root Ecoregion Organic Carbon STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_OC"))).Remove(5) + "   ]</h4>";
+                // the climate values.
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Organic Carbon MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_OC")))) + " ]  <br/>   [ Root Ecoregion Organic Carbon STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_OC")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
                 htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
@@ -1113,7 +1122,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_T_OC"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_T_OC"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1126,10 +1135,9 @@ namespace ENASGIPS
                 while ((MyRow = SearchCursor.NextRow()) != null)
                 {
                     htmlstring += " <td>";
-                    // Comparison organic carbon values keep only three characters, so 1.2345 shows
-                    // as 1.2 while the root column shows 1.234. A value of three characters or
-                    // fewer throws.
-                    htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_T_OC"))).Remove(3);
+                    // Comparison organic carbon values keep five characters, as the root column
+                    // does, so 1.2345 shows as 1.234.
+                    htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("MEAN_T_OC"))));
                     htmlstring += "</td>";
                 }
 
@@ -1158,19 +1166,18 @@ namespace ENASGIPS
                 htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // A pH mean can be short, such as 6.5, so it is cut to five characters only when
-                // it is longer than that. The STD is still cut without a check and needs more than
-                // five characters.
+                // it is longer than that. The STD is cut by CutToFive, which keeps a short one whole.
                 if (Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Length > 5)
                 {
                     htmlstring = htmlstring + "<br>[ Root Ecoregion PH MEAN: " +
                    Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Remove(5)
-                   + " ]   <br/>  [ Root Ecoregion PH STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O"))).Remove(5) + "   ]</h4>";
+                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
                 else
                 {
                     htmlstring = htmlstring + "<br>[ Root Ecoregion PH MEAN: " +
                    Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O")))
-                   + " ]   <br/>  [ Root Ecoregion PH STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O"))).Remove(5) + "   ]</h4>";
+                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
 
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
@@ -1299,9 +1306,8 @@ namespace ENASGIPS
                 htmlstring += "<br/><h3 align='left'>***** TEXTURE CLASS RANKING *****</h3>";
                 htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                // The root texture mean and STD are cut without a check, so each needs more than
-                // five characters.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))).Remove(5) + " ]   <br/>  [ Root Ecoregion Texture Class Ranking STD: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_TEXTURERANK"))).Remove(5) + "   ]</h4>";
+                // The root texture mean and STD are cut to five characters; shorter ones show whole.
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_TEXTURERANK")))) + " ]   <br/>  [ Root Ecoregion Texture Class Ranking STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_TEXTURERANK")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
                 htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
@@ -1361,7 +1367,7 @@ namespace ENASGIPS
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
                 MyRow = SearchCursor.NextRow();
                 htmlstring += " <td>";
-                htmlstring += Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))).Remove(5);
+                htmlstring += CutToFive(Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))));
                 htmlstring += "</td>";
 
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";

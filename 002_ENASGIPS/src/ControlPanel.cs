@@ -1348,12 +1348,13 @@ namespace ENASGIPS
                 pActiveView.Extent = SoilClimateCropsEULayer.AreaOfInterest;
             }
 
-            if (checkBoxQueryCanada.Checked | checkBoxQueryUSA.Checked)
+            if (checkBoxQueryCanada.Checked & checkBoxQueryUSA.Checked)
             {
                 pActiveView.Extent = SoilClimateCropsCALayer.AreaOfInterest;
             }
 
-            if (checkBoxQueryCanada.Checked | checkBoxQueryEU.Checked)
+            // Two or more regions take the extent of both continents; one region keeps its own.
+            if ((checkBoxQueryCanada.Checked & checkBoxQueryUSA.Checked) | ((checkBoxQueryCanada.Checked | checkBoxQueryUSA.Checked) & checkBoxQueryEU.Checked))
             {
                 pActiveView.Extent = EcoSimilarityLayer.AreaOfInterest;
             }

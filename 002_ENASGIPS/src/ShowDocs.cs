@@ -31,9 +31,16 @@ namespace ENASGIPS
             // This file name is the same text as MyContants.USERGUIDE, but it is written out
             // again, so changing one leaves the other as it was.
             string strPath = QWText+"\\"+"ENASGIPSV3.0_Arc10x_User_Guide.pdf";
-            // Opens the file with its default handler. There is no existence check, so a missing
-            // file makes Process.Start throw.
-            System.Diagnostics.Process.Start(strPath);
+            // Opens the file with its default handler; a missing file is reported, as ShowMatrix
+            // does.
+            if (System.IO.File.Exists(strPath))
+            {
+                System.Diagnostics.Process.Start(strPath);
+            }
+            else
+            {
+                MessageBox.Show("The ENASGIPSV3.0_Arc10x_User_Guide.pdf file was not found.");
+            }
         }
     }
 }

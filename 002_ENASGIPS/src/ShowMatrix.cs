@@ -42,7 +42,7 @@ namespace ENASGIPS
                 // Opens the file in Internet Explorer by name, not in the default browser, so
                 // Start fails where iexplore.exe cannot be found.
                 proc.StartInfo.FileName = "iexplore.exe";
-                proc.StartInfo.Arguments = strPath;
+                proc.StartInfo.Arguments = "\"" + strPath + "\"";
                 proc.Start();
             }
             else

@@ -96,10 +96,12 @@ namespace ENASGIPS.Tests
             ecoregions.Clear();
             Assert.Equal(new[] { "No ecoregion selected. Select only 1 ecoregion to serve as the root ecoregion." },
                          Host.Messages(() => Host.Press("SelectRootEcoregionWOE")));
+            Assert.False(Host.Field<Button>("btnRunSimilarityModelH").Enabled);
             ecoregions.Selected.AddRange(ecoregions.Features("CONTINENT = 'Europe'"));
             Assert.Equal(new[] { "More than 1 ecoregion selected. Select only 1 ecoregion to serve as the root ecoregion." },
                          Host.Messages(() => Host.Press("SelectRootEcoregionWOE")));
             Assert.False(Host.Field<TextBox>("RootEcoregion").Enabled);
+            Assert.False(Host.Field<Button>("btnRunSimilarityModelWOE").Enabled);
             ecoregions.Clear();
         }
 

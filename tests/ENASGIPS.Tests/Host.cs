@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -87,6 +88,41 @@ namespace ENASGIPS.Tests
         public static void Tick(string checkBox, bool ticked = true)
         {
             Field<CheckBox>(checkBox).Checked = ticked;
+        }
+
+        /// <summary>
+        /// Runs the action with the document's database changed by the SQL (its values as @p0,
+        /// @p1, ...), then undoes the change.
+        /// </summary>
+        public static void WithData(Action action, string sql, params object[] values)
+        {
+            var connection = Field<IDbConnection>("Connection", App.Doc.Map.Tables[0].Table);
+            Execute(connection, "BEGIN");
+            try
+            {
+                Execute(connection, sql, values);
+                action();
+            }
+            finally
+            {
+                Execute(connection, "ROLLBACK");
+            }
+        }
+
+        private static void Execute(IDbConnection connection, string sql, params object[] values)
+        {
+            using (IDbCommand command = connection.CreateCommand())
+            {
+                command.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    IDbDataParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>The pixel of the map view at the map point x, y.</summary>

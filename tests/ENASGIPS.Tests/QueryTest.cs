@@ -83,6 +83,21 @@ namespace ENASGIPS.Tests
             Assert.False(Layer("Crops CA").Visible);
         }
 
+        [Theory]
+        [InlineData("checkBoxQueryUSA", "Soil Climate Crops US")]
+        [InlineData("checkBoxQueryEU", "Soil Climate Crops EU")]
+        [InlineData("checkBoxQueryUSA|checkBoxQueryEU", "Ecoregion Similarity")]
+        public void ApplyQueryZoomsToTheTickedRegionOrToBothContinents(string regions, string layer)
+        {
+            Host.Tick("chkboxUseMediumTextureCA");
+            foreach (string region in regions.Split('|'))
+                Host.Tick(region);
+            Host.Press("ApplyQuery");
+            var extent = Host.App.Doc.Map.Extent;
+            var area = Layer(layer).AreaOfInterest;
+            Assert.Equal(new[] { area.XMin, area.YMin, area.XMax, area.YMax }, new[] { extent.XMin, extent.YMin, extent.XMax, extent.YMax });
+        }
+
         [Fact]
         public void CropsAndTaxaAreEachORedInAGroupAndTheGroupsANDed()
         {
