@@ -1245,12 +1245,13 @@ namespace ENASGIPS
             }
 
 
-            if (checkBoxQueryCanada.Checked == true | checkBoxQueryUSA.Checked == true)
+            if (checkBoxQueryCanada.Checked == true & checkBoxQueryUSA.Checked == true)
             {
                 activeView.Extent = SoilClimateCropsCALayer.AreaOfInterest;
             }
 
-            if (checkBoxQueryCanada.Checked == true | checkBoxQueryEU.Checked == true)
+            // Two or more regions take the extent of both continents; one region keeps its own.
+            if ((checkBoxQueryCanada.Checked == true & checkBoxQueryUSA.Checked == true) | ((checkBoxQueryCanada.Checked == true | checkBoxQueryUSA.Checked == true) & checkBoxQueryEU.Checked == true))
             {
                 activeView.Extent = EcoSimilarityLayer.AreaOfInterest;
             }

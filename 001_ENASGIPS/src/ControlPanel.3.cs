@@ -181,7 +181,9 @@ body += "<br/><br/>";
 							ICursor pCursor4 = TableRegionsList.Search (pQueryFilter, false);
 							pRow3 = pCursor4.NextRow ();
 
-							body += " - (" + pRow3.get_Value(pCursor4.FindField("RegionsList")) + ")";
+							// A match with no regions list row is listed by its name alone.
+							if (pRow3 != null)
+								body += " - (" + pRow3.get_Value(pCursor4.FindField("RegionsList")) + ")";
 							body += "</td>";
 							body += "<td>";
 							body += score;
@@ -229,7 +231,7 @@ body += "<br/><br/>";
                 {
                     proc.StartInfo.FileName = "iexplore.exe";
 
-                    proc.StartInfo.Arguments = path;
+                    proc.StartInfo.Arguments = "\"" + path + "\"";
                     proc.Start();
                 }
                 else

@@ -21,13 +21,21 @@ namespace ENASGIPS
 {
     public partial class ControlPanel : UserControl
     {
+        /// <summary>
+        /// The first five characters of a value's text, cut rather than rounded, so 12.3456 shows
+        /// as 12.34; text of five characters or fewer, such as 5.5, is shown whole.
+        /// </summary>
+        internal static string CutToFive(string text)
+        {
+            return text.Length > 5 ? text.Remove(5) : text;
+        }
 
         /// <summary>
         /// Builds the similarity report as one HTML string. It holds a summary table of combined
         /// scores, then one detail section per factor whose weight is not "00", in the order
         /// temperature, precipitation, organic carbon, pH, texture. It expects GEco_code,
         /// MatchingEcoRegions and SimilarityMode in Globalvar to be set and the tables to be open.
-        /// A missing row or a field text that is too short throws partway through. The file is
+        /// A missing row throws partway through. The file is
         /// written only at the end, so after such a failure any earlier report is left as it was.
         /// The map image, though, has already been replaced.
         /// </summary>
@@ -156,7 +164,8 @@ namespace ENASGIPS
             tmp = tmp + "<tr><TD colspan = 2><b> Root Ecoregion Name: " + System.Convert.ToString(Ecorow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</b></td></tr>";
 
             string tmp2 = System.Convert.ToString(Globalvar.SimilarityMode);
-            int RegionsCount = Globalvar.MatchingEcoRegions.Length;
+            // The colspan of the comparison header cells: the number of regions counted below.
+            int RegionsCount;
 
             // Comparison regions are the matching list minus the root itself. When
             // GtargetContinent is set, they are also limited to that continent. Every section
@@ -174,6 +183,7 @@ namespace ENASGIPS
             {
                 RegionCount += 1;
             }
+            RegionsCount = RegionCount;
 
             // The counting pass above read its cursor to the end, so the search runs again to walk
             // the rows. This query has no ORDER BY, unlike the section queries, so summary rows
@@ -250,7 +260,7 @@ namespace ENASGIPS
                 // the even neighbour. So 70.4 gives 70, 70.5 gives 70 and 71.5 gives 72.
                 Int16 SimScoreint = System.Convert.ToInt16(SimScore);
                 tmp = tmp + "<TD>" + SimScoreint + "</TD>";
-                tmp = tmp + "</TD>";
+                tmp = tmp + "</TR>";
 
             }
             tmp = tmp + "</table>";
@@ -274,15 +284,12 @@ namespace ENASGIPS
                 tmp = tmp + "<br/><h3 align='left'>***** TEMPERATURE (C) ******</h3>";
                 tmp = tmp + "<h4>[ Root Ecoregion Code: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 tmp = tmp + "<br>[ Root Ecoregion Name: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                // Remove(5) keeps the first five characters of the formatted number and cuts the
+                // CutToFive keeps the first five characters of the formatted number and cuts the
                 // rest without rounding. Examples: "12.3456" shows as "12.34", "-12.345" as
                 // "-12.3", and "1234.56" as "1234." with a trailing point. Text of five characters
-                // or fewer, such as "12.5", makes Remove throw ArgumentOutOfRangeException and
-                // ends the report. A null field does the same, because it converts to an empty
-                // string. Every Remove(5) in this method that has no length test carries this same
-                // precondition.
-                tmp = tmp + "<br>[ Root Ecoregion Annual Temp MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5) + " ]";
-                tmp = tmp + "<br>[ Root Ecoregion Annual Temp STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_meanAnnTemp"))).Remove(5) + "   ]</h4>";
+                // or fewer, such as "12.5", is shown whole.
+                tmp = tmp + "<br>[ Root Ecoregion Annual Temp MEAN: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp")))) + " ]";
+                tmp = tmp + "<br>[ Root Ecoregion Annual Temp STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_meanAnnTemp")))) + "   ]</h4>";
 
 
                 tmp = tmp + "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + RegionsCount + ">Comparison Ecoregions</th>";
@@ -385,7 +392,7 @@ namespace ENASGIPS
                 // The root value cell has to be written before the comparison cells to stay under
                 // the Root Ecoregion header.
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -400,7 +407,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -415,7 +422,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -430,7 +437,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -445,7 +452,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -460,7 +467,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -475,7 +482,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -490,7 +497,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -505,7 +512,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -520,7 +527,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -536,7 +543,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -551,7 +558,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -566,7 +573,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -581,7 +588,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -597,7 +604,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -612,7 +619,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -627,7 +634,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -642,7 +649,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -661,7 +668,7 @@ namespace ENASGIPS
                 // The September temperature field is spelled with "Sept", while the precipitation
                 // field uses "Sep". Any change to field names has to match the table exactly,
                 // because FindField gives -1 for a name it cannot find.
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -676,7 +683,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSeptTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -692,7 +699,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -707,7 +714,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -722,7 +729,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -737,7 +744,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -752,7 +759,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))));
                 tmp = tmp + "</td>";
 
 
@@ -767,7 +774,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecTemp"))));
                     tmp = tmp + "</td>";
 
 
@@ -798,9 +805,8 @@ namespace ENASGIPS
                 tmp = tmp + "<br/><h3 align='left'>***** PRECIPITATION (MM) ******</h3>";
                 tmp = tmp + "<h4>[ Root Ecoregion Code: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 tmp = tmp + "<br>[ Root Ecoregion Name: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                // Both the precipitation mean and the STD go through Remove(5), so each needs at
-                // least six characters of text.
-                tmp = tmp + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_meanAnnPrec"))).Remove(5) + "   ]</h4>";
+                // Both the precipitation mean and the STD are cut to five characters.
+                tmp = tmp + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec")))) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_meanAnnPrec")))) + "   ]</h4>";
                 tmp = tmp + "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + RegionsCount + ">Comparison Ecoregions</th>";
                 tmp = tmp + "<tr align='center'><th> </th>";
                 tmp = tmp + " <th>";
@@ -882,7 +888,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -897,7 +903,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -912,7 +918,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -927,7 +933,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJanPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -942,7 +948,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -957,7 +963,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanFebPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -972,7 +978,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -987,7 +993,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMarPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1002,7 +1008,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1017,7 +1023,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAprPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1033,7 +1039,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1048,7 +1054,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanMayPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1063,7 +1069,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1078,7 +1084,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJunPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1094,7 +1100,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1109,7 +1115,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanJulPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1124,7 +1130,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1139,7 +1145,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanAugPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1155,7 +1161,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1170,7 +1176,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanSepPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1186,7 +1192,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1201,7 +1207,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanOctPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1216,7 +1222,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1231,7 +1237,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanNovPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1246,7 +1252,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))));
                 tmp = tmp + "</td>";
 
 
@@ -1261,7 +1267,7 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))).Remove(5);
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_meanDecPrec"))));
                     tmp = tmp + "</td>";
 
 
@@ -1290,7 +1296,7 @@ namespace ENASGIPS
                 tmp = tmp + "<br/><h3 align='left'>***** ORGANIC CARBON *****</h3>";
                 tmp = tmp + "<h4>[ Root Ecoregion Code: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 tmp = tmp + "<br>[ Root Ecoregion Name: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                tmp = tmp + "<br>[ Root Ecoregion Organic Carbon MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_T_OC"))).Remove(5) + " ]" + "  <br/>   [ Root Ecoregion Organic Carbon STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_OC"))).Remove(5) + "   ]</h4>";
+                tmp = tmp + "<br>[ Root Ecoregion Organic Carbon MEAN: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_T_OC")))) + " ]" + "  <br/>   [ Root Ecoregion Organic Carbon STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_OC")))) + "   ]</h4>";
                 tmp = tmp + "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + RegionsCount + ">Comparison Ecoregions</th>";
                 tmp = tmp + "<tr align='center'><th> </th>";
                 tmp = tmp + " <th>";
@@ -1373,7 +1379,7 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_OC"))).Remove(5);
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_OC"))));
                 tmp = tmp + "</td>";
 
 
@@ -1388,11 +1394,9 @@ namespace ENASGIPS
                 {
                     tmp = tmp + " <td>";
 
-                    // Comparison organic carbon values keep only three characters, so their text
-                    // needs at least four. Example: "1.2345" shows as "1.2" and "12.34" as "12.".
-                    // The root cell above keeps five characters, so the two columns show different
-                    // precision.
-                    tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_OC"))).Remove(3);
+                    // Comparison organic carbon values keep five characters, as the root cell above
+                    // does. Example: "1.2345" shows as "1.234" and "12.345" as "12.34".
+                    tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_OC"))));
                     tmp = tmp + "</td>";
 
 
@@ -1419,17 +1423,16 @@ namespace ENASGIPS
                 tmp = tmp + "<h4>[ Root Ecoregion Code: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 tmp = tmp + "<br>[ Root Ecoregion Name: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // The length test lets a short pH mean such as "6.5" print whole instead of
-                // throwing in Remove(5). The STD value still goes through Remove(5) in both
-                // branches, so its text needs at least six characters.
+                // throwing in Remove(5). The STD value goes through CutToFive in both branches.
                 if (System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Length > 5)
                 {
                     tmp = tmp + "<br>[ Root Ecoregion PH MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Remove(5) + " ]  ";
-                    tmp = tmp + " <br/>  [ Root Ecoregion PH STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_PH_H2O"))).Remove(5) + "   ]</h4>";
+                    tmp = tmp + " <br/>  [ Root Ecoregion PH STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
                 else
                 {
                     tmp = tmp + "<br>[ Root Ecoregion PH MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))) + " ]  ";
-                    tmp = tmp + " <br/>  [ Root Ecoregion PH STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_PH_H2O"))).Remove(5) + "   ]</h4>";
+                    tmp = tmp + " <br/>  [ Root Ecoregion PH STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
 
 
@@ -1582,17 +1585,17 @@ namespace ENASGIPS
                 tmp = tmp + "<br/><h3 align='left'>***** TEXTURE CLASS RANKING *****</h3>";
                 tmp = tmp + "<h4>[ Root Ecoregion Code: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
                 tmp = tmp + "<br>[ Root Ecoregion Name: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                // This guard works like the pH one. A short texture mean prints whole, but the STD
-                // still needs at least six characters for Remove(5).
+                // This guard works like the pH one. A short texture mean prints whole, and so does
+                // a short STD through CutToFive.
                 if (System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))).Length > 5)
                 {
                     tmp = tmp + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))).Remove(5) + " ]  ";
-                    tmp = tmp + " <br/>  [ Root Ecoregion Texture Class Ranking STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_TEXTURERANK"))).Remove(5) + "   ]</h4>";
+                    tmp = tmp + " <br/>  [ Root Ecoregion Texture Class Ranking STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_TEXTURERANK")))) + "   ]</h4>";
                 }
                 else
                 {
                     tmp = tmp + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))) + " ]  ";
-                    tmp = tmp + " <br/>  [ Root Ecoregion Texture Class Ranking STD: " + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_TEXTURERANK"))).Remove(5) + "   ]</h4>";
+                    tmp = tmp + " <br/>  [ Root Ecoregion Texture Class Ranking STD: " + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("STD_TEXTURERANK")))) + "   ]</h4>";
                 }
 
 
@@ -1679,9 +1682,9 @@ namespace ENASGIPS
                 cursor = TableEcoSum.Search(qf, true);
                 row = cursor.NextRow();
                 tmp = tmp + " <td>";
-                // This root cell calls Remove(5) without the length test used in the section
-                // heading, so the texture rank text needs at least six characters here.
-                tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))).Remove(5);
+                // This root cell cuts the texture rank to five characters; a shorter one shows
+                // whole, as in the section heading.
+                tmp = tmp + CutToFive(System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK"))));
                 tmp = tmp + "</td>";
 
 
@@ -1760,7 +1763,7 @@ namespace ENASGIPS
                 // already been saved.
                 proc.StartInfo.FileName = "iexplore.exe";
                 
-                proc.StartInfo.Arguments = filepathReport;
+                proc.StartInfo.Arguments = "\"" + filepathReport + "\"";
                 proc.Start();
 
             }

@@ -77,12 +77,12 @@ namespace ENASGIPS
 
 
             IActiveView activeView = mxDoc.ActiveView;
-            activeView.Refresh();
             // The root selection is cleared so that the next pick starts from an empty selection
             // set.
             IFeatureSelection eco_sel = EcoregionLayer as IFeatureSelection;
             //Clear the Ecoregion Selection from the layer...            
             eco_sel.Clear();
+            activeView.Refresh();
 
         }
 
@@ -163,14 +163,14 @@ namespace ENASGIPS
 
         skip: ; //IF THERE IS MORE THAN ONE SELECTED
 
-            // Both the successful pick and the goto jumps from the count checks arrive here. These
-            // button states are set the same way whatever the selection count was.
-            btnRunSimilarityModelH.Enabled = true;
+            // Both the successful pick and the goto jumps from the count checks arrive here. The
+            // run buttons are enabled only when exactly one ecoregion was selected.
+            btnRunSimilarityModelH.Enabled = pSelectset.Count == 1;
             ShowResults.Enabled = false;
             GenerateHTMLReport.Enabled = false;
             ClearModelResults.Enabled = true;
 
-            btnRunSimilarityModelWOE.Enabled = true;
+            btnRunSimilarityModelWOE.Enabled = pSelectset.Count == 1;
             ShowResultsWOE.Enabled = false;
             GenerateHTMLReportWOE.Enabled = false;
             ClearModelResultsWOE.Enabled = true;
@@ -423,19 +423,19 @@ namespace ENASGIPS
             if (checkBoxQueryCanada.Checked)
             {
                 sHtml += "<tr><td align='right'>The query for Canada: </td><td>";
-                sHtml += textBoxSQLCA.Text + "</td></tr>";
+                sHtml += System.Net.WebUtility.HtmlEncode(textBoxSQLCA.Text) + "</td></tr>";
             }
 
             if (checkBoxQueryUSA.Checked)
             {
                 sHtml += "<tr><td  align='right'>The query for USA: </td><td>";
-                sHtml += textBoxSQLUS.Text +  "</td></tr>";
+                sHtml += System.Net.WebUtility.HtmlEncode(textBoxSQLUS.Text) +  "</td></tr>";
             }
 
             if (checkBoxQueryEU.Checked)
             {
                 sHtml += "<tr><td align='right'>The query for EU: </td><td>";
-                sHtml += textBoxSQLEU.Text + "</td></tr>";
+                sHtml += System.Net.WebUtility.HtmlEncode(textBoxSQLEU.Text) + "</td></tr>";
             }
 
             sHtml += "<tr><td colspan='2'><div><img style='border: 8px solid #808080 ;' align='center' width = '800px'  src='QueryMap.jpg' ></div></td></tr>";
@@ -459,7 +459,7 @@ namespace ENASGIPS
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();
 
                 proc.StartInfo.FileName = "iexplore.exe";
-                proc.StartInfo.Arguments = reportpath;
+                proc.StartInfo.Arguments = "\"" + reportpath + "\"";
                 proc.Start();
 
             }

@@ -261,7 +261,7 @@ namespace ENASGIPS
                 // The root column shows text rather than a percentage in the "% match" row. It is
                 // added first so that thePercentage lines up with column 1.
                 thePercentage.Add("Root Ecoregion");
-                theANNP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp"))).Remove(5));
+                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " -" + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -462,13 +462,13 @@ namespace ENASGIPS
         /// </summary>
         public void ShowTemp()
         {
+            ClearLists();
             ChartTitle.Text = "Comparison of Mean Temperatures (C)";
             Precipitation.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Temperature.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             OrganicCarbon.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Ph.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Texture.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
-            ClearLists();
             int i = 0;
             ITable tableMatrix = ControlPanel.TableMatrix;
             ITable tableEcosum = ControlPanel.TableEcoSum;
@@ -539,22 +539,21 @@ namespace ENASGIPS
                 this.chart1.Series[0].Points[12].AxisLabel = "Dec";
                 eco = null;
                 thePercentage.Add("Root Ecoregion");
-                // Remove(5) keeps the first five characters and cuts rather than rounds, so
-                // "12.3456" shows as "12.34". The text must be longer than five characters, which
-                // ShowOC and ShowPH check before cutting.
-                theANNP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp"))).Remove(5));
-                theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp"))).Remove(5));
-                theFebP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp"))).Remove(5));
-                theMarP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp"))).Remove(5));
-                theAprP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp"))).Remove(5));
-                theMayP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp"))).Remove(5));
-                theJunP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp"))).Remove(5));
-                theJulP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp"))).Remove(5));
-                theAugP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp"))).Remove(5));
-                theSepP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp"))).Remove(5));
-                theOctP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp"))).Remove(5));
-                theNovP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp"))).Remove(5));
-                theDecP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp"))).Remove(5));
+                // CutToFive keeps the first five characters and cuts rather than rounds, so
+                // "12.3456" shows as "12.34"; shorter text is shown whole, as ShowOC and ShowPH do.
+                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
+                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
+                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
+                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
+                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
+                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
+                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
+                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
+                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
+                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
+                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
+                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
+                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
                 // The header reads "code - first name - (regions list)", taken from the summary
                 // row. i counts the filled ecoregion columns, so the next one goes into column i +
                 // 1.
@@ -595,29 +594,29 @@ namespace ENASGIPS
                 eco.Name = Convert.ToString(row.get_Value(tableEcosum.FindField("Eco_Code")));
                 DataPoint point1 = new DataPoint(1, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp"))));
                 eco.Points.Add(point1);
-                DataPoint point2 = new DataPoint(1, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp"))));
+                DataPoint point2 = new DataPoint(2, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp"))));
                 eco.Points.Add(point2);
-                DataPoint point3 = new DataPoint(2, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp"))));
+                DataPoint point3 = new DataPoint(3, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp"))));
                 eco.Points.Add(point3);
-                DataPoint point4 = new DataPoint(3, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp"))));
+                DataPoint point4 = new DataPoint(4, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp"))));
                 eco.Points.Add(point4);
-                DataPoint point5 = new DataPoint(4, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp"))));
+                DataPoint point5 = new DataPoint(5, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp"))));
                 eco.Points.Add(point5);
-                DataPoint point6 = new DataPoint(5, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp"))));
+                DataPoint point6 = new DataPoint(6, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp"))));
                 eco.Points.Add(point6);
-                DataPoint point7 = new DataPoint(6, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp"))));
+                DataPoint point7 = new DataPoint(7, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp"))));
                 eco.Points.Add(point7);
-                DataPoint point8 = new DataPoint(7, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp"))));
+                DataPoint point8 = new DataPoint(8, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp"))));
                 eco.Points.Add(point8);
-                DataPoint point9 = new DataPoint(8, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp"))));
+                DataPoint point9 = new DataPoint(9, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp"))));
                 eco.Points.Add(point9);
-                DataPoint point10 = new DataPoint(9, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp"))));
+                DataPoint point10 = new DataPoint(10, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp"))));
                 eco.Points.Add(point10);
-                DataPoint point11 = new DataPoint(10, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp"))));
+                DataPoint point11 = new DataPoint(11, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp"))));
                 eco.Points.Add(point11);
-                DataPoint point12 = new DataPoint(11, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp"))));
+                DataPoint point12 = new DataPoint(12, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp"))));
                 eco.Points.Add(point12);
-                DataPoint point13 = new DataPoint(12, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp"))));
+                DataPoint point13 = new DataPoint(13, Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp"))));
                 eco.Points.Add(point13);
                 this.chart1.Series.Add(eco);
                 this.chart1.Series[0].Points[0].AxisLabel = "Mean Annual";
@@ -635,19 +634,19 @@ namespace ENASGIPS
                 this.chart1.Series[0].Points[12].AxisLabel = "Dec";
                 eco = null;
 
-                theANNP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp"))).Remove(5));
-                theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp"))).Remove(5));
-                theFebP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp"))).Remove(5));
-                theMarP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp"))).Remove(5));
-                theAprP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp"))).Remove(5));
-                theMayP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp"))).Remove(5));
-                theJunP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp"))).Remove(5));
-                theJulP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp"))).Remove(5));
-                theAugP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp"))).Remove(5));
-                theSepP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp"))).Remove(5));
-                theOctP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp"))).Remove(5));
-                theNovP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp"))).Remove(5));
-                theDecP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp"))).Remove(5));
+                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
+                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
+                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
+                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
+                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
+                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
+                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
+                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
+                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
+                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
+                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
+                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
+                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -758,14 +757,13 @@ namespace ENASGIPS
         /// </summary>
         public void ShowPrecip()
         {
+            ClearLists();
             ChartTitle.Text = "Comparison of Mean Precipitation (MM)";
             Precipitation.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             Temperature.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             OrganicCarbon.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Ph.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Texture.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
-
-            ClearLists();
 
             int i = 0;
             ITable tableMatrix = ControlPanel.TableMatrix;
@@ -835,21 +833,20 @@ namespace ENASGIPS
                 eco = null;
 
                 thePercentage.Add("Root Ecoregion");
-                // Cut to five characters as in ShowTemp, which requires text longer than five
-                // characters.
-                theANNP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec"))).Remove(5));
-                theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec"))).Remove(5));
-                theFebP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec"))).Remove(5));
-                theMarP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec"))).Remove(5));
-                theAprP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec"))).Remove(5));
-                theMayP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec"))).Remove(5));
-                theJunP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec"))).Remove(5));
-                theJulP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec"))).Remove(5));
-                theAugP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec"))).Remove(5));
-                theSepP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec"))).Remove(5));
-                theOctP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec"))).Remove(5));
-                theNovP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec"))).Remove(5));
-                theDecP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec"))).Remove(5));
+                // Cut to five characters as in ShowTemp.
+                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
+                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
+                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
+                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
+                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
+                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
+                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
+                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
+                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
+                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
+                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
+                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
+                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
 
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
@@ -931,19 +928,19 @@ namespace ENASGIPS
                 this.chart1.Series[0].Points[12].AxisLabel = "Dec";
                 eco = null;
 
-                theANNP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec"))).Remove(5));
-                theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec"))).Remove(5));
-                theFebP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec"))).Remove(5));
-                theMarP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec"))).Remove(5));
-                theAprP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec"))).Remove(5));
-                theMayP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec"))).Remove(5));
-                theJunP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec"))).Remove(5));
-                theJulP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec"))).Remove(5));
-                theAugP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec"))).Remove(5));
-                theSepP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec"))).Remove(5));
-                theOctP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec"))).Remove(5));
-                theNovP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec"))).Remove(5));
-                theDecP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec"))).Remove(5));
+                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
+                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
+                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
+                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
+                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
+                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
+                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
+                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
+                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
+                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
+                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
+                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
+                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -1034,13 +1031,13 @@ namespace ENASGIPS
         /// </summary>
         private void ShowOC()
         {
+            ClearLists();
             ChartTitle.Text = "Comparison of Organic Carbon (%)";
             Precipitation.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Temperature.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             OrganicCarbon.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             Ph.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Texture.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
-            ClearLists();
 
             int i = 0;
             
@@ -1179,13 +1176,13 @@ namespace ENASGIPS
         /// </summary>
         private void ShowPH()
         {
+            ClearLists();
             ChartTitle.Text = "Comparison of pH";
             Precipitation.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Temperature.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             OrganicCarbon.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Ph.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             Texture.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
-            ClearLists();
 
             int i = 0;
 
@@ -1271,7 +1268,7 @@ namespace ENASGIPS
                     eco.Points.Add(point1);
 
                     this.chart1.Series.Add(eco);
-                    this.chart1.Series[0].Points[0].AxisLabel = "Jan";
+                    this.chart1.Series[0].Points[0].AxisLabel = "pH";
 
                     eco = null;
 
@@ -1322,13 +1319,13 @@ namespace ENASGIPS
         /// </summary>
         private void ShowTEX()
         {
+            ClearLists();
             ChartTitle.Text = "Comparison of USDA Texture Rank";
             Precipitation.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Temperature.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             OrganicCarbon.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Ph.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
             Texture.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            ClearLists();
 
             int i = 0;
             ITable tableMatrix = ControlPanel.TableMatrix;

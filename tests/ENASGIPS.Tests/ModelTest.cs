@@ -144,6 +144,29 @@ namespace ENASGIPS.Tests
         }
 
         [Fact]
+        public void GenerateHTMLReportShowsShortValuesWholeAndCutsLongOnesToFiveCharacters()
+        {
+            SelectRoot("NA0401");
+            Host.Press("btnRunSimilarityModelH");
+            Host.WithData(() => Host.Messages(() => Host.Press("GenerateHTMLReport")),
+                          "UPDATE ecosum SET STD_meanAnnTemp = @p0 WHERE eco_code = @p1; UPDATE ecosum SET MEAN_meanJanTemp = @p2, mean_T_OC = @p3 WHERE eco_code = @p4",
+                          1.4, "NA0401", -5.4, 12.3456, "PA0402");
+            string html = File.ReadAllText(Path.Combine(Host.Folder, "Documents", "Similarity.html"));
+            Assert.Contains("Annual Temp STD: 1.4 ", html);
+            Assert.Contains("<td>-5.4</td>", html);
+            Assert.Contains("<td>12.34</td>", html);
+        }
+
+        [Fact]
+        public void CrankMatrixReportListsAMatchThatHasNoRegionsListRowByItsName()
+        {
+            Host.WithData(() => Host.Opened(() => Host.Messages(() => Host.Press("CrankMatrixReport"))),
+                          "DELETE FROM regions_list WHERE ECO_CODE = @p0", "NA0810");
+            string html = File.ReadAllText(Path.Combine(Host.Folder, "Documents", "SimilarityMatrix.html"));
+            Assert.Contains("<td>NA0810</td><td>Central and Southern mixed grasslands</td><td>89</td>", html);
+        }
+
+        [Fact]
         public void CrankMatrixReportListsEveryEcoregionWithItsMatchesScoring80OrMore()
         {
             var opened = Host.Opened(() => Assert.Equal(new[] { "staring matrix" }, Host.Messages(() => Host.Press("CrankMatrixReport"))));
@@ -172,6 +195,26 @@ namespace ENASGIPS.Tests
                 Assert.Equal(new[] { " ", "NA0401", "PA0402", "PA0445" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name.Split(' ')[0].Trim()).Select(n => n == "" ? " " : n));
                 Assert.NotEmpty(Host.Field<Chart>("chart1", results).Series);
             }
+            Host.Press("Temperature", results);
+            foreach (Series ecoregion in Host.Field<Chart>("chart1", results).Series)
+                Assert.Equal(Enumerable.Range(1, 13).Select(x => (double)x), ecoregion.Points.Select(p => p.XValue));
+        }
+
+        [Fact]
+        public void ResultsViewShowsShortTemperaturesAndPrecipitationsWhole()
+        {
+            SelectRoot("NA0401");
+            Host.Press("btnRunSimilarityModelH");
+            Host.Press("ShowResults");
+            var results = (ResultsView)Host.Window("ResultsView").Child;
+            var grid = Host.Field<DataGridView>("dataGridView1", results);
+            Host.WithData(() =>
+            {
+                Host.Press("Temperature", results);
+                Assert.Equal("-5.4", grid.Rows[2].Cells[2].Value);
+                Host.Press("Precipitation", results);
+                Assert.Equal("600", grid.Rows[1].Cells[2].Value);
+            }, "UPDATE ecosum SET MEAN_meanJanTemp = @p0, MEAN_meanAnnPrec = @p1 WHERE eco_code = @p2", -5.4, 600.0, "PA0402");
         }
     }
 }
