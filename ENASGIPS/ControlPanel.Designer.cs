@@ -67,9 +67,9 @@ namespace ENASGIPS
                 "Gleyic Podzols", "Haplic Luvisols", "Haplic Phaeozems", "Haplic Podzols"});
 
             Place(site, new System.Windows.Forms.Label(), "Texture", 5, 257, 80);
-            this.ckboxUseCourseTexture = Place(site, new System.Windows.Forms.CheckBox(), "Coarse", 90, 255, 80);
-            this.chkboxUseMediumTextureCA = Place(site, new System.Windows.Forms.CheckBox(), "Medium", 175, 255, 80);
-            this.ckboxUseFineTextureCA = Place(site, new System.Windows.Forms.CheckBox(), "Fine", 260, 255, 80);
+            this.ckboxUseCoarseTexture = Place(site, new System.Windows.Forms.CheckBox(), "Coarse", 90, 255, 80);
+            this.ckboxUseMediumTexture = Place(site, new System.Windows.Forms.CheckBox(), "Medium", 175, 255, 80);
+            this.ckboxUseFineTexture = Place(site, new System.Windows.Forms.CheckBox(), "Fine", 260, 255, 80);
             Place(site, new System.Windows.Forms.Label(), "Slope class", 5, 282, 80);
             this.SlopeClass1 = Place(site, new System.Windows.Forms.CheckBox(), "1", 90, 280, 40);
             this.SlopeClass2 = Place(site, new System.Windows.Forms.CheckBox(), "2", 135, 280, 40);
@@ -257,10 +257,10 @@ namespace ENASGIPS
         private System.Windows.Forms.Button ApplyQuery;
         private System.Windows.Forms.CheckBox ckboxUsePrecip;
         private System.Windows.Forms.CheckedListBox ckListCropsCA;
-        private System.Windows.Forms.CheckBox ckboxUseFineTextureCA;
-        private System.Windows.Forms.CheckBox chkboxUseMediumTextureCA;
+        private System.Windows.Forms.CheckBox ckboxUseFineTexture;
+        private System.Windows.Forms.CheckBox ckboxUseMediumTexture;
         private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.CheckBox ckboxUseCourseTexture;
+        private System.Windows.Forms.CheckBox ckboxUseCoarseTexture;
         private System.Windows.Forms.CheckBox ckboxUseTempLT;
         private System.Windows.Forms.CheckBox ckboxUseTopsoilOCLT;
         private System.Windows.Forms.CheckBox ckboxUseTemp;

@@ -331,8 +331,8 @@ namespace ENASGIPS
 
             // Soil texture
 
-            // Course only
-            if (ckboxUseCourseTexture.Checked & !chkboxUseMediumTextureCA.Checked & !ckboxUseFineTextureCA.Checked)
+            // Coarse only
+            if (ckboxUseCoarseTexture.Checked & !ckboxUseMediumTexture.Checked & !ckboxUseFineTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -369,7 +369,7 @@ namespace ENASGIPS
             }
 
             // Medium only
-            if (chkboxUseMediumTextureCA.Checked & !ckboxUseCourseTexture.Checked & !ckboxUseFineTextureCA.Checked)
+            if (ckboxUseMediumTexture.Checked & !ckboxUseCoarseTexture.Checked & !ckboxUseFineTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -403,7 +403,7 @@ namespace ENASGIPS
             }
 
             // Fine only
-            if (ckboxUseFineTextureCA.Checked & !ckboxUseCourseTexture.Checked & !chkboxUseMediumTextureCA.Checked)
+            if (ckboxUseFineTexture.Checked & !ckboxUseCoarseTexture.Checked & !ckboxUseMediumTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -437,7 +437,7 @@ namespace ENASGIPS
             }
 
             // MEDIUM OR COARSE
-            if (!ckboxUseFineTextureCA.Checked & ckboxUseCourseTexture.Checked & chkboxUseMediumTextureCA.Checked)
+            if (!ckboxUseFineTexture.Checked & ckboxUseCoarseTexture.Checked & ckboxUseMediumTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -471,7 +471,7 @@ namespace ENASGIPS
             }
 
             // COARSE OR FINE
-            if (!chkboxUseMediumTextureCA.Checked & ckboxUseCourseTexture.Checked & ckboxUseFineTextureCA.Checked)
+            if (!ckboxUseMediumTexture.Checked & ckboxUseCoarseTexture.Checked & ckboxUseFineTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -505,7 +505,7 @@ namespace ENASGIPS
             }
 
             // MEDIUM OR FINE
-            if (!ckboxUseCourseTexture.Checked & ckboxUseFineTextureCA.Checked & chkboxUseMediumTextureCA.Checked)
+            if (!ckboxUseCoarseTexture.Checked & ckboxUseFineTexture.Checked & ckboxUseMediumTexture.Checked)
             {
                 if (bCA == true)
                 {
@@ -539,7 +539,7 @@ namespace ENASGIPS
             }
 
             // ALL
-            if (ckboxUseFineTextureCA.Checked & ckboxUseCourseTexture.Checked & chkboxUseMediumTextureCA.Checked)
+            if (ckboxUseFineTexture.Checked & ckboxUseCoarseTexture.Checked & ckboxUseMediumTexture.Checked)
             {
                 if (bCA == true)
                 {

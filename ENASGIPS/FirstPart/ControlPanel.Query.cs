@@ -210,7 +210,7 @@ namespace ENASGIPS
             // The seven texture blocks cover every non-empty combination of the three texture
             // checkboxes, and at most one of them runs. With none checked, no texture clause is
             // added. Whichever block runs adds the same texture clause to every region.
-            if (ckboxUseCourseTexture.Checked & !chkboxUseMediumTextureCA.Checked & !ckboxUseFineTextureCA.Checked)
+            if (ckboxUseCoarseTexture.Checked & !ckboxUseMediumTexture.Checked & !ckboxUseFineTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -245,7 +245,7 @@ namespace ENASGIPS
                     euCrop = true;
                 }
             }
-            if (chkboxUseMediumTextureCA.Checked & !ckboxUseCourseTexture.Checked & !ckboxUseFineTextureCA.Checked)
+            if (ckboxUseMediumTexture.Checked & !ckboxUseCoarseTexture.Checked & !ckboxUseFineTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -277,7 +277,7 @@ namespace ENASGIPS
                     euCrop = true;
                 }
             }
-            if (ckboxUseFineTextureCA.Checked & !ckboxUseCourseTexture.Checked & !chkboxUseMediumTextureCA.Checked)
+            if (ckboxUseFineTexture.Checked & !ckboxUseCoarseTexture.Checked & !ckboxUseMediumTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -313,7 +313,7 @@ namespace ENASGIPS
             // Two or three textures are joined with OR inside parentheses so the group binds as
             // one term next to the surrounding ANDs. Without them, "x AND a OR b" would be read as
             // "(x AND a) OR b".
-            if (ckboxUseCourseTexture.Checked & chkboxUseMediumTextureCA.Checked & !ckboxUseFineTextureCA.Checked)
+            if (ckboxUseCoarseTexture.Checked & ckboxUseMediumTexture.Checked & !ckboxUseFineTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -345,7 +345,7 @@ namespace ENASGIPS
                     euCrop = true;
                 }
             }
-            if (ckboxUseCourseTexture.Checked & !chkboxUseMediumTextureCA.Checked & ckboxUseFineTextureCA.Checked)
+            if (ckboxUseCoarseTexture.Checked & !ckboxUseMediumTexture.Checked & ckboxUseFineTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -378,7 +378,7 @@ namespace ENASGIPS
                     euCrop = true;
                 }
             }
-            if (!ckboxUseCourseTexture.Checked & ckboxUseFineTextureCA.Checked & chkboxUseMediumTextureCA.Checked)
+            if (!ckboxUseCoarseTexture.Checked & ckboxUseFineTexture.Checked & ckboxUseMediumTexture.Checked)
             {
                 if (caCrop)
                 {
@@ -410,7 +410,7 @@ namespace ENASGIPS
                     euCrop = true;
                 }
             }
-            if (ckboxUseFineTextureCA.Checked & ckboxUseCourseTexture.Checked & chkboxUseMediumTextureCA.Checked)
+            if (ckboxUseFineTexture.Checked & ckboxUseCoarseTexture.Checked & ckboxUseMediumTexture.Checked)
             {
                 if (caCrop)
                 {

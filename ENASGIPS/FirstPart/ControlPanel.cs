@@ -58,10 +58,10 @@ namespace ENASGIPS
         private Button ApplyQuery;
         private CheckBox ckboxUsePrecip;
         private CheckedListBox ckListCropsCA;
-        private CheckBox ckboxUseFineTextureCA;
-        private CheckBox chkboxUseMediumTextureCA;
+        private CheckBox ckboxUseFineTexture;
+        private CheckBox ckboxUseMediumTexture;
         private Label label6;
-        private CheckBox ckboxUseCourseTexture;
+        private CheckBox ckboxUseCoarseTexture;
         private CheckBox ckboxUseTempLT;
         private CheckBox ckboxUseTopsoilOCLT;
         private CheckBox ckboxUseTemp;

@@ -64,7 +64,7 @@ namespace ENASGIPS.Tests
         public void ApplyQueryDrawsOnlyWhatMeetsTheCriteriaInTheTickedRegions()
         {
             Check("ckListCropsCA", "Corn_Grain");
-            Host.Tick("chkboxUseMediumTextureCA");
+            Host.Tick("ckboxUseMediumTexture");
             Host.Tick("checkBoxQueryCanada");
             Host.Tick("checkBoxQueryUSA");
             Layer("Crops CA").Visible = true;
@@ -89,7 +89,7 @@ namespace ENASGIPS.Tests
         [InlineData("checkBoxQueryUSA|checkBoxQueryEU", "Ecoregion Similarity")]
         public void ApplyQueryZoomsToTheTickedRegionOrToBothContinents(string regions, string layer)
         {
-            Host.Tick("chkboxUseMediumTextureCA");
+            Host.Tick("ckboxUseMediumTexture");
             foreach (string region in regions.Split('|'))
                 Host.Tick(region);
             Host.Press("ApplyQuery");
@@ -110,11 +110,11 @@ namespace ENASGIPS.Tests
         }
 
         [Theory]
-        [InlineData("ckboxUseCourseTexture", null, "TEXTUREGROUP = 'COARSE'", "Gleyic Podzols")]
-        [InlineData("ckboxUseFineTextureCA", null, "TEXTUREGROUP = 'FINE'", "Calcic Chernozems")]
-        [InlineData("ckboxUseCourseTexture", "chkboxUseMediumTextureCA", " ( TEXTUREGROUP = 'COARSE' OR  TEXTUREGROUP = 'MEDIUM') ", "Dystric Cambisols|Gleyic Podzols|Haplic Luvisols")]
-        [InlineData("ckboxUseCourseTexture", "ckboxUseFineTextureCA", " ( TEXTUREGROUP = 'COARSE' OR  TEXTUREGROUP = 'FINE') ", "Calcic Chernozems|Gleyic Podzols")]
-        [InlineData("chkboxUseMediumTextureCA", "ckboxUseFineTextureCA", " ( TEXTUREGROUP = 'MEDIUM' OR  TEXTUREGROUP = 'FINE') ", "Calcic Chernozems|Dystric Cambisols|Haplic Luvisols")]
+        [InlineData("ckboxUseCoarseTexture", null, "TEXTUREGROUP = 'COARSE'", "Gleyic Podzols")]
+        [InlineData("ckboxUseFineTexture", null, "TEXTUREGROUP = 'FINE'", "Calcic Chernozems")]
+        [InlineData("ckboxUseCoarseTexture", "ckboxUseMediumTexture", " ( TEXTUREGROUP = 'COARSE' OR  TEXTUREGROUP = 'MEDIUM') ", "Dystric Cambisols|Gleyic Podzols|Haplic Luvisols")]
+        [InlineData("ckboxUseCoarseTexture", "ckboxUseFineTexture", " ( TEXTUREGROUP = 'COARSE' OR  TEXTUREGROUP = 'FINE') ", "Calcic Chernozems|Gleyic Podzols")]
+        [InlineData("ckboxUseMediumTexture", "ckboxUseFineTexture", " ( TEXTUREGROUP = 'MEDIUM' OR  TEXTUREGROUP = 'FINE') ", "Calcic Chernozems|Dystric Cambisols|Haplic Luvisols")]
         public void TextureCombinations(string first, string second, string expected, string taxa)
         {
             Host.Tick(first);
