@@ -21,9 +21,8 @@ namespace ENASGIPS
         /// </summary>
         protected override void OnClick()
         {
-            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IMxDocument pMxDoc = ArcMap.Document;
             IActiveView pActiveview = pMxDoc.ActiveView;
-            IPageLayout pPageLayout = pActiveview as IPageLayout;
             IMap pMap;
             //get the selected Map
             pMap = pActiveview.FocusMap;

@@ -34,7 +34,7 @@ namespace ENASGIPS
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs arg)
         {
-            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IMxDocument pMxDoc = ArcMap.Document;
             IActiveView pActiveview = pMxDoc.ActiveView;
             if (pActiveview == null)
             {
@@ -50,7 +50,7 @@ namespace ENASGIPS
             pIdentifyDialog.ClearLayers();
             // The dialog uses this display to turn the pixel position passed below into a map
             // location, so it must be set before AddLayerIdentifyPoint.
-            IDisplay pDisplay = pActiveview.ScreenDisplay as IDisplay;
+            IDisplay pDisplay = pActiveview.ScreenDisplay;
             pIdentifyDialog.Display = pDisplay;
 
             IIdentifyDialogProps pIdentifyProps = pIdentifyDialog as IIdentifyDialogProps;
@@ -59,7 +59,7 @@ namespace ENASGIPS
 
             // arg.X and arg.Y are screen pixels in the view. The layer is read from ControlPanel
             // at click time, so it must already be loaded there.
-            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.EcoregionLayer as ILayer, arg.X, arg.Y);
+            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.EcoregionLayer, arg.X, arg.Y);
 
             pIdentifyDialog.Show();
             return;
@@ -90,7 +90,7 @@ namespace ENASGIPS
 
         protected override void OnMouseDown(MouseEventArgs arg)
         {
-            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IMxDocument pMxDoc = ArcMap.Document;
             IActiveView pActiveview = pMxDoc.ActiveView;
             if (pActiveview == null)
             {
@@ -103,7 +103,7 @@ namespace ENASGIPS
             pIdentifyDialog.Map = pMap;
             // Cleared first so only the layer added below reports results.
             pIdentifyDialog.ClearLayers();
-            IDisplay pDisplay = pActiveview.ScreenDisplay as IDisplay;
+            IDisplay pDisplay = pActiveview.ScreenDisplay;
             // Must be set before AddLayerIdentifyPoint, which interprets the pixel coordinates
             // through this display.
             pIdentifyDialog.Display = pDisplay;
@@ -112,7 +112,7 @@ namespace ENASGIPS
             IEnumLayer pLayers = pIdentifyProps.Layers;
             pLayers.Reset();
 
-            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.EcoregionLayer as ILayer, arg.X, arg.Y);
+            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.EcoregionLayer, arg.X, arg.Y);
 
             pIdentifyDialog.Show();
             return;

@@ -35,7 +35,7 @@ namespace ENASGIPS
         protected override void OnMouseDown(MouseEventArgs arg)
         {
 
-            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IMxDocument pMxDoc = ArcMap.Document;
             IActiveView pActiveview = pMxDoc.ActiveView;
             if (pActiveview == null)
             {
@@ -47,7 +47,7 @@ namespace ENASGIPS
             pIdentifyDialog.Map = pMap;
             // Cleared first so only the Canadian layer reports results.
             pIdentifyDialog.ClearLayers();
-            IDisplay pDisplay = pActiveview.ScreenDisplay as IDisplay;
+            IDisplay pDisplay = pActiveview.ScreenDisplay;
             pIdentifyDialog.Display = pDisplay;
 
             IIdentifyDialogProps pIdentifyProps = pIdentifyDialog as IIdentifyDialogProps;
@@ -56,7 +56,7 @@ namespace ENASGIPS
 
             // arg.X and arg.Y are screen pixels, read through the display set above. The layer
             // comes from ControlPanel when the click happens.
-            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.SoilClimateCropsCALayer as ILayer, arg.X, arg.Y);
+            pIdentifyDialog.AddLayerIdentifyPoint(ControlPanel.SoilClimateCropsCALayer, arg.X, arg.Y);
 
             pIdentifyDialog.Show();
             return;

@@ -20,17 +20,15 @@ namespace ENASGIPS
 
         protected override void OnClick()
         {
-            string folderPath, QWText;
+            string MXDPath, MXDRootPath;
 
 
             ITemplates pTemplates = ArcMap.Application.Templates;
             // Uses the same base folder as ShowMatrix: the folder of the last template entry.
-            folderPath = pTemplates[pTemplates.Count - 1];
-            int ind = folderPath.LastIndexOf("\\");
-            QWText = folderPath.Remove(ind);
-            // This file name is the same text as MyContants.USERGUIDE, but it is written out
-            // again, so changing one leaves the other as it was.
-            string strPath = QWText+"\\"+"ENASGIPSV3.0_Arc10x_User_Guide.pdf";
+            MXDPath = pTemplates[pTemplates.Count - 1];
+            int ind = MXDPath.LastIndexOf("\\");
+            MXDRootPath = MXDPath.Remove(ind);
+            string strPath = MXDRootPath+"\\"+MyContants.USERGUIDE;
             // Opens the file with its default handler; a missing file is reported, as ShowMatrix
             // does.
             if (System.IO.File.Exists(strPath))

@@ -30,7 +30,7 @@ namespace ENASGIPS
                 ControlPanel.NAEcoregionsLayer.Visible = false;
             }
 
-            IMxDocument pMxDoc = (IMxDocument)ArcMap.Document;
+            IMxDocument pMxDoc = ArcMap.Document;
             IActiveView pActiveview = pMxDoc.ActiveView;
 
             // Redraws the view so the change in visibility shows at once.

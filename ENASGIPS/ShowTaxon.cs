@@ -23,17 +23,17 @@ namespace ENASGIPS
 
         protected override void OnClick()
         {
-            string folderPath, QWText;
+            string MXDPath, MXDRootPath;
             ITemplates pTemplates = ArcMap.Application.Templates;
             // The folder of the last entry in the template list is the base folder. For example,
             // C:\Data\Project.mxd gives C:\Data\TaxonomyCorrespondance.html.
-            folderPath = pTemplates[pTemplates.Count - 1];
+            MXDPath = pTemplates[pTemplates.Count - 1];
             // If the entry has no backslash this returns -1, and Remove then throws
             // ArgumentOutOfRangeException.
-            int ind = folderPath.LastIndexOf("\\");
-            QWText = folderPath.Remove(ind);
+            int ind = MXDPath.LastIndexOf("\\");
+            MXDRootPath = MXDPath.Remove(ind);
             
-            string strPath = QWText + "\\TaxonomyCorrespondance.html";
+            string strPath = MXDRootPath + "\\TaxonomyCorrespondance.html";
             if (System.IO.File.Exists(strPath))
             {
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();

@@ -85,27 +85,27 @@ namespace ENASGIPS
             // Create an Identify dialog and use the focus map as its map.
             IMap currentMap = pActiveView.FocusMap;
             // A new dialog is created on every click, so each click opens its own identify window.
-            IIdentifyDialog customDraggableIDDialog = new IdentifyDialogClass();
+            IIdentifyDialog pIdentifyDialog = new IdentifyDialogClass();
 
-            customDraggableIDDialog.Map = currentMap;
+            pIdentifyDialog.Map = currentMap;
             // The layer list is cleared after the map is assigned, so the dialog lists only the
             // ecoregion layer added below.
-            customDraggableIDDialog.ClearLayers();
+            pIdentifyDialog.ClearLayers();
             IDisplay display = pActiveView.ScreenDisplay;
             // The display must be set before the identify call, because arg.X and arg.Y are screen
             // positions that are mapped through this display.
-            customDraggableIDDialog.Display = display;
-            IIdentifyDialogProps customProps =
-                (IIdentifyDialogProps)customDraggableIDDialog;
-            IEnumLayer eLayer = customProps.Layers;
-            eLayer.Reset();
+            pIdentifyDialog.Display = display;
+            IIdentifyDialogProps pIdentifyProps =
+                (IIdentifyDialogProps)pIdentifyDialog;
+            IEnumLayer pLayers = pIdentifyProps.Layers;
+            pLayers.Reset();
 
             // Identify the ecoregion layer at the clicked point.
            
-           customDraggableIDDialog.AddLayerIdentifyPoint
+           pIdentifyDialog.AddLayerIdentifyPoint
                 (ControlPanel.EcoregionLayer, arg.X, arg.Y);
                
-            customDraggableIDDialog.Show();            
+            pIdentifyDialog.Show();            
         }
     }
 }
