@@ -99,8 +99,8 @@ namespace ENASGIPS
 
             // FindField returns -1 when the field is absent, and get_Value(-1) then throws. Both
             // fields must exist in the ecoregion feature class.
-            int rivID = EcoregionLayer.FeatureClass.FindField("ECO_NAME"); //Available in native table
-            int rivID2 = EcoregionLayer.FeatureClass.FindField("ECO_CODE"); //Available in native table
+            int iEco_name_fld = EcoregionLayer.FeatureClass.FindField("ECO_NAME"); //Available in native table
+            int iEco_code_fld = EcoregionLayer.FeatureClass.FindField("ECO_CODE"); //Available in native table
 
             ICursor pCursor = null;
             // The cursor is opened before the count is checked. pRow is null on an empty selection
@@ -129,12 +129,12 @@ namespace ENASGIPS
 
                     //Populate the ECO_CODE from the shape file
 
-                    RootEcoregion.Text = pRow.get_Value(rivID2).ToString() + " - " + pRow.get_Value(rivID).ToString();
-                    RootEcoregionWOE.Text = pRow.get_Value(rivID2).ToString() + " - " + pRow.get_Value(rivID).ToString();
+                    RootEcoregion.Text = pRow.get_Value(iEco_code_fld).ToString() + " - " + pRow.get_Value(iEco_name_fld).ToString();
+                    RootEcoregionWOE.Text = pRow.get_Value(iEco_code_fld).ToString() + " - " + pRow.get_Value(iEco_name_fld).ToString();
 
                     // GEco_code changes only when exactly one ecoregion is selected. Otherwise it
                     // keeps its earlier value.
-                    Globalvar.GEco_code = pRow.get_Value(rivID2).ToString();
+                    Globalvar.GEco_code = pRow.get_Value(iEco_code_fld).ToString();
 
                     //Make a query 
 
@@ -144,14 +144,14 @@ namespace ENASGIPS
                     filter.WhereClause = "ECO_CODE = '" + Globalvar.GEco_code.Replace("'", "''") + "'";
                     // This is a recycling cursor, so each NextRow reuses one row object. That is
                     // fine here because only the first row is read.
-                    ICursor pCursorMap = TableRegionsList.Search(filter, true);
+                    ICursor pCursorRegions = TableRegionsList.Search(filter, true);
 
 
 
                     IRow pRowRegions = null;
                     // TableRegionsList needs a row for every ECO_CODE. When none matches, NextRow
                     // returns null and the next line throws.
-                    pRowRegions = pCursorMap.NextRow();
+                    pRowRegions = pCursorRegions.NextRow();
 
                     //Puts the regions list into the root ecoregion box and allow the selection to proceed
                     RootEcoregion.Text += " (" + Convert.ToString(pRowRegions.get_Value(TableRegionsList.FindField("RegionsList"))) + ")";
@@ -412,8 +412,6 @@ namespace ENASGIPS
 
             //Related 
             string OutputHTMLName = MXDRootPath + "\\Documents\\QueryReport.htm";
-            // The query text is wrapped in double quotes.
-            string SummaryQuery = "\"" + textBoxSQLCA.Text + "\"";
 
             //Output the map to JPEG here
             IActiveView activeView = mxDoc.ActiveView;
@@ -465,11 +463,11 @@ namespace ENASGIPS
             //LAUNCH InternetExplorer
             if (System.IO.File.Exists(OutputHTMLName))
             {
-                Process p = new Process();
-                p.StartInfo.FileName = "iexplore.exe";
+                Process proc = new Process();
+                proc.StartInfo.FileName = "iexplore.exe";
 
-                p.StartInfo.Arguments = "\"" + OutputHTMLName + "\"";
-                p.Start();
+                proc.StartInfo.Arguments = "\"" + OutputHTMLName + "\"";
+                proc.Start();
 
             }
             else

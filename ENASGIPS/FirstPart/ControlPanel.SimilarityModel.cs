@@ -103,7 +103,7 @@ namespace ENASGIPS
             // copies the other combo into it, so both tabs give the same value.
             Globalvar.Threshold = ModelThresholdComboWOE.Text;
 
-            IFeatureLayer layer = EcoregionLayer as IFeatureLayer;
+            IFeatureLayer layer = EcoregionLayer;
             IFeatureSelection pSelect = (IFeatureSelection)EcoregionLayer;
             ISelectionSet pSelectset = pSelect.SelectionSet;
 
@@ -117,7 +117,7 @@ namespace ENASGIPS
             pSelectset.Search(null, false, out icursor);           
             IRow irow = icursor.NextRow();
 
-            int X = pSelectset.Count;
+            int NumSelected = pSelectset.Count;
 
             if (pSelectset.Count == 0)
             {                
@@ -148,17 +148,17 @@ namespace ENASGIPS
             queryfilter.WhereClause = "ECO_CODE = '" + Globalvar.GEco_code.Replace("'", "''") + "'";
             // This is a recycling cursor, so the row object it returns is reused on the next
             // NextRow call. Read its values before advancing.
-            ICursor cursorCan = TableRegionsList.Search(queryfilter, true);
+            ICursor pCursorRegions = TableRegionsList.Search(queryfilter, true);
             //Loop through the features using the row cursor
-            IRow rowCan = null;
+            IRow pRowRegions = null;
             
             // Only the first matching row is read. At least one row in TableRegionsList must have
             // this ECO_CODE for its RegionsList to be appended.
-            rowCan = cursorCan.NextRow();       
+            pRowRegions = pCursorRegions.NextRow();       
             
             ///RETURN THE RESULTS TO THE TEXTBOX
-            RootEcoregion.Text = RootEcoregion.Text + " (" + (Convert.ToString(rowCan.get_Value(TableRegionsList.FindField("RegionsList")))) + ")"; ;            
-            RootEcoregionWOE.Text = RootEcoregionWOE.Text + " (" + (Convert.ToString(rowCan.get_Value(TableRegionsList.FindField("RegionsList")))) + ")"; ;
+            RootEcoregion.Text = RootEcoregion.Text + " (" + (Convert.ToString(pRowRegions.get_Value(TableRegionsList.FindField("RegionsList")))) + ")"; ;            
+            RootEcoregionWOE.Text = RootEcoregionWOE.Text + " (" + (Convert.ToString(pRowRegions.get_Value(TableRegionsList.FindField("RegionsList")))) + ")"; ;
 
 
         skip: ; //IF THERE IS MORE THAN ONE SELECTED
@@ -404,7 +404,6 @@ namespace ENASGIPS
             MXDRootPath = MXDPath.Remove(iPosition);
             string reportpath = MXDRootPath + "\\Documents\\QueryReport.htm";
             
-            string sQuotedSQLCA = ("\"" + textBoxSQLCA.Text + "\"");
             
             
             IActiveView activeView = mxDoc.ActiveView;
@@ -480,7 +479,7 @@ namespace ENASGIPS
                 return false;
             }
 
-            IExport export = new ExportJPEGClass() as IExport;
+            IExport export = new ExportJPEGClass();
 
             export.ExportFileName = pathFileName;
             // Output at 96 dpi makes the ExportFrame pixel rectangle map one to one onto the
@@ -492,7 +491,7 @@ namespace ENASGIPS
             // The envelope holds pixel coordinates in left, top, right, bottom order, taken
             // straight from the view's export frame.
             pixelBoundEnv.PutCoords(exportRECT.left, exportRECT.top, exportRECT.right, exportRECT.bottom);
-            export.PixelBounds = (IEnvelope)pixelBoundEnv;
+            export.PixelBounds = pixelBoundEnv;
 
             // StartExporting returns the device context that Output draws into. FinishExporting
             // writes the file, and Cleanup releases the exporter afterwards.
