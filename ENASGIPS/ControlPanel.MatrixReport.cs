@@ -241,30 +241,27 @@ namespace ENASGIPS
             // This message box is modal, so the report is not built until it is dismissed.
             MessageBox.Show("staring matrix");
 
-            IActiveView thisMap = null; // Define an IActiveView variable
-            thisMap = mxDoc.ActiveView;
-
             // Get the MXD file path
-            int position_ModulePath;
+            int SlashLocation;
             ITemplates openedTemplates = ArcMap.Application.Templates;
             // The last entry in the Templates collection is taken as the open map document path.
             // Cutting at the last backslash leaves its folder. A path with no backslash makes
             // LastIndexOf return -1, and Remove then throws.
             MXDPath = openedTemplates[openedTemplates.Count - 1];
-            position_ModulePath = MXDPath.LastIndexOf("\\");
-            MXDRootPath = MXDPath.Remove((position_ModulePath));
+            SlashLocation = MXDPath.LastIndexOf("\\");
+            MXDRootPath = MXDPath.Remove((SlashLocation));
             string filepath = MXDRootPath + "\\DOCUMENTS\\SimilarityMatrix.html";
 
             //Get the SimilarityWeights
-            string weightsArray="2020202020";
-            // Each weight is two digits of weightsArray divided by 100, read in order top, sub,
-            // om, ph, tx. "2020202020" gives five weights of 0.20 that sum to 1.00. With scores in
+            string weights="2020202020";
+            // Each weight is two digits of weights divided by 100, read in order temperature,
+            // precipitation, organic carbon, pH, texture. "2020202020" gives five weights of 0.20 that sum to 1.00. With scores in
             // 0..100, the weighted sum also stays in 0..100.
-            decimal top_weight = Convert.ToDecimal(weightsArray.Substring(0,2))/100; 
-            decimal sub_weight = Convert.ToDecimal(weightsArray.Substring(2,2))/100; 
-            decimal om_weight = Convert.ToDecimal(weightsArray.Substring(4,2))/100; 
-            decimal ph_weight = Convert.ToDecimal(weightsArray.Substring(6,2))/100; 
-            decimal tx_weight = Convert.ToDecimal(weightsArray.Substring(8,2))/100; 
+            decimal tempWeight = Convert.ToDecimal(weights.Substring(0,2))/100; 
+            decimal precWeight = Convert.ToDecimal(weights.Substring(2,2))/100; 
+            decimal ocWeight = Convert.ToDecimal(weights.Substring(4,2))/100; 
+            decimal phWeight = Convert.ToDecimal(weights.Substring(6,2))/100; 
+            decimal txWeight = Convert.ToDecimal(weights.Substring(8,2))/100; 
 
             //Report Header
             string contents_string = "<html><head><style>body{font-family: 'Trebuchet MS', Helvetica, sans-serif} table, td, th {border: 1px solid black;; padding: 8; size: 5} th {background-color: 	#C0C0C0;}</style></head>";
@@ -281,15 +278,15 @@ namespace ENASGIPS
             ICursor sortedMatrixCursor = TableMatrix.Search(queryFilter, false);
             ICursor sortedEcoSumCursor = TableEcoSum.Search(queryFilter, false);
             IRow sortedEcoSumRow = null;
-            String tempEco_Code = "";
+            String ecoCode = "";
 
             //Make an ecoregion list at the top of HTML report
             while ((sortedEcoSumRow = sortedEcoSumCursor.NextRow()) != null)
             {
-                tempEco_Code=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
+                ecoCode=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
                 // The href target must equal the anchor name written for the same eco_code in the
                 // section loop. Both come from the same field, so the links resolve.
-                contents_string =contents_string + "<a href='#"+tempEco_Code+"'>"+ tempEco_Code +"</a> - "+Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("FIRST_ECO_NAME")))+" - ("+sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("RegionsList"))+")</BR>";
+                contents_string =contents_string + "<a href='#"+ecoCode+"'>"+ ecoCode +"</a> - "+Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("FIRST_ECO_NAME")))+" - ("+sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("RegionsList"))+")</BR>";
             }
 
             contents_string= contents_string + "<br/><br/>";
@@ -297,13 +294,13 @@ namespace ENASGIPS
             // Locate each ecoregion and its similar ecoregions.
             sortedEcoSumCursor = TableEcoSum.Search(queryFilter, false);
             sortedEcoSumRow = null;
-            tempEco_Code = "";
+            ecoCode = "";
 
             
             while ((sortedEcoSumRow = sortedEcoSumCursor.NextRow()) != null)
             {
-                tempEco_Code=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
-                contents_string = contents_string+"<a name='" + tempEco_Code +"'>"+ tempEco_Code + "</a> "+Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("FIRST_ECO_NAME")))+" - ("+sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("RegionsList"))+")</BR>";
+                ecoCode=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
+                contents_string = contents_string+"<a name='" + ecoCode +"'>"+ ecoCode + "</a> "+Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("FIRST_ECO_NAME")))+" - ("+sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("RegionsList"))+")</BR>";
     
                 bool fullReport = false;
                 if (fullReport == true)
@@ -316,8 +313,7 @@ namespace ENASGIPS
 
                     //HACK FOR OVERLAPPING COUNTRIES
                     //Do this so that countries are alphabetized across larger ecoregioens
-                    string whereClause3 = "eco_code = '" + tempEco_Code.Replace("'", "''") + "' ORDER BY Country ASC";
-                    queryFilter.WhereClause = whereClause3;
+                    queryFilter.WhereClause = "eco_code = '" + ecoCode.Replace("'", "''") + "' ORDER BY Country ASC";
 
                     // A recycling cursor reuses one row object. Each Country value is read before
                     // the next NextFeature call, so the reuse does no harm here.
@@ -353,11 +349,11 @@ namespace ENASGIPS
                 {
                     contents_string = contents_string + "<table><tr><th>Eco_Code</th><th width='450'>Similar Ecoregion</th><th width='100'>Similarity Score</th></tr>";
                 }
-                tempEco_Code=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
+                ecoCode=Convert.ToString(sortedEcoSumRow.get_Value(sortedEcoSumCursor.FindField("eco_code")));
                 string eco_name = "unknown";
                 // Doubling single quotes keeps an eco_code that contains an apostrophe a valid
                 // string literal in the where clause.
-                string whereClause = "RootEco = '" + tempEco_Code.Replace("'", "''") + "' ORDER BY eco_code ASC";
+                string whereClause = "RootEco = '" + ecoCode.Replace("'", "''") + "' ORDER BY eco_code ASC";
                 // queryFilter is shared. Every later query overwrites the clause, and the outer
                 // cursor is unaffected because it was opened earlier.
                 queryFilter.WhereClause = whereClause;
@@ -399,7 +395,7 @@ namespace ENASGIPS
 
                         // With all weights at 0.20, the scores 90, 85, 80, 70 and 100 give 18 + 17
                         // + 16 + 14 + 20 = 85.
-                        decimal simScore = ((temp_score * top_weight) + (prec_score * sub_weight) +(oc_score * om_weight) +(ph_score * ph_weight) +(tx_score * tx_weight));
+                        decimal simScore = ((temp_score * tempWeight) + (prec_score * precWeight) +(oc_score * ocWeight) +(ph_score * phWeight) +(tx_score * txWeight));
                         // The fraction is truncated before narrowing, so 84.99 is reported as 84.
                         // The value must fit in Int16.
                         simScoreInt = Convert.ToInt16(Decimal.Truncate(simScore));
@@ -413,7 +409,7 @@ namespace ENASGIPS
 
                     // Only pairs scoring 80 or more are listed. The root ecoregion is skipped even
                     // though the matrix pairs it with itself.
-                    if (simScoreInt >= 80 && Convert.ToString(sortedMatrixRow.get_Value(TableMatrix.FindField("eco_code"))) != tempEco_Code)
+                    if (simScoreInt >= 80 && Convert.ToString(sortedMatrixRow.get_Value(TableMatrix.FindField("eco_code"))) != ecoCode)
                     {
                         string similarEco_Code = Convert.ToString(sortedMatrixRow.get_Value(TableMatrix.FindField("eco_code")));
                         contents_string = contents_string + "<tr>";
@@ -425,11 +421,11 @@ namespace ENASGIPS
 
                         queryFilter.WhereClause = "eco_code = '" + Convert.ToString(sortedMatrixRow.get_Value(TableMatrix.FindField("eco_code"))).Replace("'", "''") + "'";
                         ICursor tableRegionsListCursor = TableRegionsList.Search(queryFilter, false);
-                        IRow reomsListRow = null;
-                        reomsListRow = tableRegionsListCursor.NextRow();
+                        IRow regionsListRow = null;
+                        regionsListRow = tableRegionsListCursor.NextRow();
                         // A match with no regions list row is listed by its name alone.
-                        if (reomsListRow != null)
-                            contents_string = contents_string + " - ("+reomsListRow.get_Value(tableRegionsListCursor.FindField("RegionsList"))+")";
+                        if (regionsListRow != null)
+                            contents_string = contents_string + " - ("+regionsListRow.get_Value(tableRegionsListCursor.FindField("RegionsList"))+")";
                         contents_string = contents_string + "</td>";
                         contents_string = contents_string + "<td>";
                         contents_string = contents_string + simScoreInt; //string
@@ -441,8 +437,7 @@ namespace ENASGIPS
                             filepath = MXDRootPath + "\\DOCUMENTS\\SimilarityMatrixCountries.html";
 
                             //HACK FOR OVERLAPPING COUNTRIES
-                            string whereClause2 = "eco_code = '" + similarEco_Code.Replace("'", "''") + "' ORDER BY Country ASC";
-                            queryFilter.WhereClause = whereClause2;
+                            queryFilter.WhereClause = "eco_code = '" + similarEco_Code.Replace("'", "''") + "' ORDER BY Country ASC";
 
                             IFeatureCursor featCursor = EcoregionsCountriesLayer.Search(queryFilter, true);
                             IRow row = null;

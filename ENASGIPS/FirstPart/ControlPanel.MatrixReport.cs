@@ -36,14 +36,13 @@ namespace ENASGIPS
         private void CrankMatrixReport_Click_1(object sender, EventArgs e)
         {
             System.Windows.Forms.MessageBox.Show("staring matrix");
-            IMap pMap = mxDoc.ActiveView as IMap;
-            ITemplates docs = ArcMap.Application.Templates;
+            ITemplates openedTemplates = ArcMap.Application.Templates;
 
             // The last template entry is taken as the map document path; the report goes into the
             // DOCUMENTS folder beside it.
-            MXDPath = docs[docs.Count - 1];
-            int p1 = MXDPath.LastIndexOf(@"\");
-            MXDRootPath = MXDPath.Remove(p1);
+            MXDPath = openedTemplates[openedTemplates.Count - 1];
+            int SlashLocation = MXDPath.LastIndexOf(@"\");
+            MXDRootPath = MXDPath.Remove(SlashLocation);
 
             string path = MXDRootPath + @"\DOCUMENTS\SimilarityMatrix.html";
             // Five two-digit percentages in the order temp, prec, OC, pH, texture; "2020202020"
@@ -99,14 +98,13 @@ body += "<br/><br/>";
             path = MXDRootPath + @"\DOCUMENTS\SimilarityMatrixCountries.html";
                     
                     body += "( ";
-                    string EcoList = "eco_code = '" + ecoCode.Replace("'", "''") + "'"+ " ORDER BY Country ASC";
-                    pQueryFilter.WhereClause = EcoList;
-            IFeatureCursor tableCountries = EcoregionsCountriesLayer.Search(pQueryFilter, true);
+                    pQueryFilter.WhereClause = "eco_code = '" + ecoCode.Replace("'", "''") + "'"+ " ORDER BY Country ASC";
+            IFeatureCursor featCursor = EcoregionsCountriesLayer.Search(pQueryFilter, true);
             IRow rowCountries = null;
             string countriesString = "";
-                while ((rowCountries = tableCountries.NextFeature()) != null)
+                while ((rowCountries = featCursor.NextFeature()) != null)
             {
-                string country = Convert.ToString(rowCountries.get_Value(tableCountries.FindField("Country")));
+                string country = Convert.ToString(rowCountries.get_Value(featCursor.FindField("Country")));
                     if (country != "")
                         countriesString = countriesString + country + ",";
            }
@@ -123,10 +121,10 @@ body += "<br/><br/>";
 				    string sEcoName = "unknown";
                 // Apostrophes are doubled so a code containing one still forms a valid SQL
                 // literal.
-                string EcoCodeRoot = "RootEco = '" + ecoCode.Replace("'", "''") + "'" + " ORDER BY eco_code ASC";
+                string whereClause = "RootEco = '" + ecoCode.Replace("'", "''") + "'" + " ORDER BY eco_code ASC";
                 // The same filter object is rewritten several times inside this loop; every Search
                 // below sets its own where clause just before it runs.
-                pQueryFilter.WhereClause = EcoCodeRoot;
+                pQueryFilter.WhereClause = whereClause;
                 pCursor = TableMatrix.Search(pQueryFilter, false);
                 IRow pRow3 = null;
                 while ((pRow = pCursor.NextRow()) != null)
@@ -136,8 +134,8 @@ body += "<br/><br/>";
                 try
                 {
                     pQueryFilter.WhereClause = "eco_code" + " = '" + Convert.ToString(pRow.get_Value(TableMatrix.FindField("eco_code"))).Replace("'", "''") + "'" + " ORDER BY eco_code ASC";
-                    ICursor pTempCursor = TableEcoSum.Search(pQueryFilter, false);
-                    pRow3 = pTempCursor.NextRow();
+                    ICursor eco_Cursor = TableEcoSum.Search(pQueryFilter, false);
+                    pRow3 = eco_Cursor.NextRow();
                         sEcoName = Convert.ToString(pRow3.get_Value(TableEcoSum.FindField("First_Eco_name")));
 
                     }
@@ -178,12 +176,12 @@ body += "<br/><br/>";
 
 							body += sEcoName;
 							pQueryFilter.WhereClause = "eco_code" + " = '" + Convert.ToString (pRow.get_Value (TableMatrix.FindField ("eco_code"))).Replace ("'", "''") + "'";
-							ICursor pCursor4 = TableRegionsList.Search (pQueryFilter, false);
-							pRow3 = pCursor4.NextRow ();
+							ICursor tableRegionsListCursor = TableRegionsList.Search (pQueryFilter, false);
+							pRow3 = tableRegionsListCursor.NextRow ();
 
 							// A match with no regions list row is listed by its name alone.
 							if (pRow3 != null)
-								body += " - (" + pRow3.get_Value(pCursor4.FindField("RegionsList")) + ")";
+								body += " - (" + pRow3.get_Value(tableRegionsListCursor.FindField("RegionsList")) + ")";
 							body += "</td>";
 							body += "<td>";
 							body += score;
@@ -191,13 +189,12 @@ body += "<br/><br/>";
 							if (overlapCountries) {
 								
 							path = MXDRootPath + @"\DOCUMENTS\SimilarityMatrixCountries.html";
-							string EcoList = "eco_code = '" + sEco.Replace ("'", "''") + "'"+ " ORDER BY Country ASC";
-							pQueryFilter.WhereClause = EcoList;
-							IFeatureCursor tableCountries = EcoregionsCountriesLayer.Search (pQueryFilter, true);
+							pQueryFilter.WhereClause = "eco_code = '" + sEco.Replace ("'", "''") + "'"+ " ORDER BY Country ASC";
+							IFeatureCursor featCursor = EcoregionsCountriesLayer.Search (pQueryFilter, true);
 							IRow rowCountries = null;
 							string countriesString = "";
-						while ((rowCountries = tableCountries.NextFeature ()) != null) {
-								string country = Convert.ToString (rowCountries.get_Value (tableCountries.FindField ("Country")));
+						while ((rowCountries = featCursor.NextFeature ()) != null) {
+								string country = Convert.ToString (rowCountries.get_Value (featCursor.FindField ("Country")));
 								if (country != "")
 									countriesString = countriesString + country + ",";
 						}
