@@ -255,8 +255,8 @@ namespace ENASGIPS
             //Get the SimilarityWeights
             string weights="2020202020";
             // Each weight is two digits of weights divided by 100, read in order temperature,
-            // precipitation, organic carbon, pH, texture. "2020202020" gives five weights of 0.20 that sum to 1.00. With scores in
-            // 0..100, the weighted sum also stays in 0..100.
+            // precipitation, organic carbon, pH, texture. "2020202020" gives five weights of 0.20
+            // that sum to 1.00. With scores in 0..100, the weighted sum also stays in 0..100.
             decimal tempWeight = Convert.ToDecimal(weights.Substring(0,2))/100; 
             decimal precWeight = Convert.ToDecimal(weights.Substring(2,2))/100; 
             decimal ocWeight = Convert.ToDecimal(weights.Substring(4,2))/100; 
