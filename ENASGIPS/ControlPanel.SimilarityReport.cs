@@ -38,9 +38,9 @@ namespace ENASGIPS
             MessageBox.Show("ENASGIPS will write an HTML report to the Documents folder. This might take a few moments. The report will display in Internet Explorer when completed.");
 
             //Get the path to the ENASGIPS Master
-            ITemplates t = ArcMap.Application.Templates;
+            ITemplates pTemplates = ArcMap.Application.Templates;
             // The last entry in the Templates collection is taken as the master document path.
-            MXDPath = t[t.Count - 1];
+            MXDPath = pTemplates[pTemplates.Count - 1];
             // The folder is everything before the last backslash, so C:\Data\Master.mxt gives
             // C:\Data. A path with no backslash makes LastIndexOf return -1, and Remove then
             // throws.
@@ -81,7 +81,7 @@ namespace ENASGIPS
             pQFilterMatrix.WhereClause = "ECO_CODE IN (" + Globalvar.MatchingEcoRegions + ") ";
             ICursor curMatrix = TableMatrix.Search(pQFilterMatrix, false);
             //Get the Eco_Code field
-            int medindex = TableMatrix.FindField("ECO_CODE");
+            int EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
 
             //Get the root polygon and print out the info
             IFeatureLayer pFeatureLayer = EcoSimilarityLayer;
@@ -122,11 +122,11 @@ namespace ENASGIPS
             MyRow2 = ECurs2.NextRow();
 
             SearchCursor = TableEcoSum.Search(pQFilter, false);
-            IRow MyRow3 = null;
-            // MyRow3 is the root's TableEcoSum row. Each measure section reads it again.
-            MyRow3 = SearchCursor.NextRow();
+            IRow rootEcoRow = null;
+            // rootEcoRow is the root's TableEcoSum row. Each measure section reads it again.
+            rootEcoRow = SearchCursor.NextRow();
 
-            htmlstring = htmlstring + "<h3>The Root Ecoregion is: " + Globalvar.GEco_code + " " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + 
+            htmlstring = htmlstring + "<h3>The Root Ecoregion is: " + Globalvar.GEco_code + " " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + 
                 " (" + Convert.ToString(MyRow2.get_Value(TableRegionsList.FindField("RegionsList"))) + ") </h3>";
 
             // The image is scaled to 800 pixels wide whatever the snapshot's size.
@@ -148,11 +148,11 @@ namespace ENASGIPS
                 htmlstring += "Weighted Similarity Scores";
             }
             htmlstring += "</th></TR>";
-            htmlstring += "<tr><TD colspan = 2><b>Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "</b></td></tr>";
-            htmlstring += "<tr><TD colspan = 2><b> Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</b></td></tr>";
+            htmlstring += "<tr><TD colspan = 2><b>Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "</b></td></tr>";
+            htmlstring += "<tr><TD colspan = 2><b> Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</b></td></tr>";
 
             //Grab the similarity mode 
-            String whichRasters = Convert.ToString(Globalvar.SimilarityMode);
+            String similarityMode = Convert.ToString(Globalvar.SimilarityMode);
             // NumResults is the number of comparison regions, counted below. It is used only as
             // the colspan of the comparison header cells.
             Int32 NumResults;
@@ -201,7 +201,7 @@ namespace ENASGIPS
                 MyRow = null;
                 //Get the Eco_Code field
 
-                medindex = TableMatrix.FindField("ECO_CODE");
+                EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                 MyRow2 = curMatrix.NextRow();
 
                 //Need to multiply simscore by 100 for the report
@@ -222,11 +222,11 @@ namespace ENASGIPS
                 // Each weight is a two-digit percentage divided by 100, so "3010202020" gives
                 // 0.30, 0.10, 0.20, 0.20 and 0.20. SimilarityMode needs at least ten characters or
                 // Substring throws, and a non-digit makes ToDecimal throw.
-                weightTemp = Convert.ToDecimal(whichRasters.Substring(0, 2)) / 100;
-                weightPrec = Convert.ToDecimal(whichRasters.Substring(2, 2)) / 100;
-                weightOC = Convert.ToDecimal(whichRasters.Substring(4, 2)) / 100;
-                weightPH = Convert.ToDecimal(whichRasters.Substring(6, 2)) / 100;
-                weightTX = Convert.ToDecimal(whichRasters.Substring(8, 2)) / 100;
+                weightTemp = Convert.ToDecimal(similarityMode.Substring(0, 2)) / 100;
+                weightPrec = Convert.ToDecimal(similarityMode.Substring(2, 2)) / 100;
+                weightOC = Convert.ToDecimal(similarityMode.Substring(4, 2)) / 100;
+                weightPH = Convert.ToDecimal(similarityMode.Substring(6, 2)) / 100;
+                weightTX = Convert.ToDecimal(similarityMode.Substring(8, 2)) / 100;
 
 
                 //Need to multiply the score * the user weighting and then by 100
@@ -258,7 +258,7 @@ namespace ENASGIPS
 
 
             //Temperature
-            if (whichRasters.Substring(0, 2) != "00")
+            if (similarityMode.Substring(0, 2) != "00")
             {
 
 
@@ -267,19 +267,19 @@ namespace ENASGIPS
                 // Each measure section reads the root row again. The section is skipped entirely
                 // when that measure's two weight digits are 00.
                 SearchCursor = TableEcoSum.Search(pQFilter, false);
-                MyRow3 = SearchCursor.NextRow();
+                rootEcoRow = SearchCursor.NextRow();
                 htmlstring += "<br/><h3 align='left'>***** TEMPERATURE (C) ******</h3>";
-                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
+                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // CutToFive keeps the first five characters and cuts rather than rounds, so
                 // 12.3456 shows as 12.34 and -3.2145 as -3.21; a shorter value is shown whole.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp")))) + " ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnTemp")))) + "   ]</h4>";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp MEAN: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("Mean_meanAnnTemp")))) + " ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Temp STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_meanAnnTemp")))) + "   ]</h4>";
                 // The first header row has a blank corner, one root column, then one cell spanning
                 // the comparison columns.
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
-                htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
+                htmlstring += " <th>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
 
                 //Get the columns
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -322,7 +322,7 @@ namespace ENASGIPS
                     curMatrix = TableMatrix.Search(pQFilterMatrix, false);
                     //Get the Eco_Code field
 
-                    medindex = TableMatrix.FindField("ECO_CODE");
+                    EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                     MyRow2 = curMatrix.NextRow();
 
                     decimal MeasureScore;
@@ -661,21 +661,21 @@ namespace ENASGIPS
 
 
             //Precipitation
-            if (whichRasters.Substring(2, 2) != "00")
+            if (similarityMode.Substring(2, 2) != "00")
             {
 
 
                 //Get the the Root Ecoregion
                 pQFilter.WhereClause = "eco_code = '" + EcoCodeSql + "'";
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
-                MyRow3 = SearchCursor.NextRow();
+                rootEcoRow = SearchCursor.NextRow();
                 htmlstring += "<br/><h3 align='left'>***** PRECIPITATION (MM) ******</h3>";
-                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec")))) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_meanAnnPrec")))) + "   ]</h4>";
+                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Annual Precipitation MEAN: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("MEAN_meanAnnPrec")))) + " ] <br/>   [ Root Ecoregion Annual Precipitation STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_meanAnnPrec")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
-                htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
+                htmlstring += " <th>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
 
                 //Get the columns
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -715,7 +715,7 @@ namespace ENASGIPS
                     pQFilterMatrix.WhereClause = "RootEco = '" + EcoCodeSql + "' and eco_code = '" + Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("eco_code"))).Replace("'", "''") + "' ORDER BY eco_code ASC";
                     curMatrix = TableMatrix.Search(pQFilterMatrix, true);
                     //Get the Eco_Code field
-                    medindex = TableMatrix.FindField("ECO_CODE");
+                    EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                     MyRow2 = curMatrix.NextRow();
 
                     decimal MeasureScore;
@@ -1050,23 +1050,23 @@ namespace ENASGIPS
             //////START OF ORGANIC CARBON
 
             //OC
-            if (whichRasters.Substring(4, 2) != "00")
+            if (similarityMode.Substring(4, 2) != "00")
             {
 
 
                 //Get the the Root Ecoregion
                 pQFilter.WhereClause = "eco_code = '" + EcoCodeSql + "'";
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
-                MyRow3 = SearchCursor.NextRow();
+                rootEcoRow = SearchCursor.NextRow();
                 htmlstring += "<br/><h3 align='left'>***** ORGANIC CARBON *****</h3>";
-                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
+                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // The organic carbon mean and STD for the root use the same five-character cut as
                 // the climate values.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Organic Carbon MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_OC")))) + " ]  <br/>   [ Root Ecoregion Organic Carbon STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_OC")))) + "   ]</h4>";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Organic Carbon MEAN: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("mean_T_OC")))) + " ]  <br/>   [ Root Ecoregion Organic Carbon STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_T_OC")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
-                htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
+                htmlstring += " <th>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
 
                 //Get the columns
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1104,7 +1104,7 @@ namespace ENASGIPS
                     pQFilterMatrix.WhereClause = "RootEco = '" + EcoCodeSql + "' and eco_code = '" + Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("eco_code"))).Replace("'", "''") + "' ORDER BY eco_code ASC";
                     curMatrix = TableMatrix.Search(pQFilterMatrix, true);
                     //Get the Eco_Code field
-                    medindex = TableMatrix.FindField("ECO_CODE");
+                    EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                     MyRow2 = curMatrix.NextRow();
 
                     decimal MeasureScore;
@@ -1154,35 +1154,35 @@ namespace ENASGIPS
 
 
             //PH
-            if (whichRasters.Substring(6, 2) != "00")
+            if (similarityMode.Substring(6, 2) != "00")
             {
 
 
                 //Get the the Root Ecoregion
                 pQFilter.WhereClause = "eco_code = '" + EcoCodeSql + "'";
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
-                MyRow3 = SearchCursor.NextRow();
+                rootEcoRow = SearchCursor.NextRow();
                 htmlstring += "<br/><h3 align='left'>***** PH *****</h3>";
-                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
+                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // A pH mean can be short, such as 6.5, so it is cut to five characters only when
                 // it is longer than that. The STD is cut by CutToFive, which keeps a short one whole.
-                if (Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Length > 5)
+                if (Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Length > 5)
                 {
                     htmlstring = htmlstring + "<br>[ Root Ecoregion PH MEAN: " +
-                   Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Remove(5)
-                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
+                   Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("mean_T_PH_H2O"))).Remove(5)
+                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
                 else
                 {
                     htmlstring = htmlstring + "<br>[ Root Ecoregion PH MEAN: " +
-                   Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_T_PH_H2O")))
-                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
+                   Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("mean_T_PH_H2O")))
+                   + " ]   <br/>  [ Root Ecoregion PH STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_T_PH_H2O")))) + "   ]</h4>";
                 }
 
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
-                htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
+                htmlstring += " <th>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
 
                 //Get the columns
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1220,7 +1220,7 @@ namespace ENASGIPS
                     pQFilterMatrix.WhereClause = "RootEco = '" + EcoCodeSql + "' and eco_code = '" + Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("eco_code"))).Replace("'", "''") + "' ORDER BY eco_code ASC";
                     curMatrix = TableMatrix.Search(pQFilterMatrix, true);
                     //Get the Eco_Code field
-                    medindex = TableMatrix.FindField("ECO_CODE");
+                    EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                     MyRow2 = curMatrix.NextRow();
 
                     decimal MeasureScore;
@@ -1295,22 +1295,22 @@ namespace ENASGIPS
 
 
             //Texture Class
-            if (whichRasters.Substring(8, 2) != "00")
+            if (similarityMode.Substring(8, 2) != "00")
             {
 
 
                 //Get the the Root Ecoregion
                 pQFilter.WhereClause = "eco_code = '" + EcoCodeSql + "'";
                 SearchCursor = TableEcoSum.Search(pQFilter, true);
-                MyRow3 = SearchCursor.NextRow();
+                rootEcoRow = SearchCursor.NextRow();
                 htmlstring += "<br/><h3 align='left'>***** TEXTURE CLASS RANKING *****</h3>";
-                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
+                htmlstring = htmlstring + "<h4>[ Root Ecoregion Code: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "   ]";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Name: " + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "   ]";
                 // The root texture mean and STD are cut to five characters; shorter ones show whole.
-                htmlstring = htmlstring + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("mean_TEXTURERANK")))) + " ]   <br/>  [ Root Ecoregion Texture Class Ranking STD: " + CutToFive(Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("STD_TEXTURERANK")))) + "   ]</h4>";
+                htmlstring = htmlstring + "<br>[ Root Ecoregion Texture Class Ranking MEAN: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("mean_TEXTURERANK")))) + " ]   <br/>  [ Root Ecoregion Texture Class Ranking STD: " + CutToFive(Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("STD_TEXTURERANK")))) + "   ]</h4>";
                 htmlstring += "<table border='1' cellpadding='10' size='5'><th> </th><th>Root Ecoregion</th><th colspan = " + NumResults + ">Comparison Ecoregions</th>";
                 htmlstring = htmlstring + "<tr align='center'><th> </th>";
-                htmlstring += " <th>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(MyRow3.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
+                htmlstring += " <th>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>" + Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</th>";
 
                 //Get the columns
                 pQFilter.WhereClause = "ECO_CODE IN ( " + Globalvar.MatchingEcoRegions + ") and (ECO_CODE  <> '" + EcoCodeSql + "')  ORDER BY Eco_Code ASC";
@@ -1350,7 +1350,7 @@ namespace ENASGIPS
                     pQFilterMatrix.WhereClause = "RootEco = '" + EcoCodeSql + "' and eco_code = '" + Convert.ToString(MyRow.get_Value(TableEcoSum.FindField("eco_code"))).Replace("'", "''") + "' ORDER BY eco_code ASC";
                     curMatrix = TableMatrix.Search(pQFilterMatrix, true);
                     //Get the Eco_Code field
-                    medindex = TableMatrix.FindField("ECO_CODE");
+                    EcoCodeIndex = TableMatrix.FindField("ECO_CODE");
                     MyRow2 = curMatrix.NextRow();
 
                     decimal MeasureScore;

@@ -50,11 +50,11 @@ namespace ENASGIPS
             // open map document. The report and the snapshot go into a folder beside it.
             MXDPath = pTemplates.get_Item(pTemplates.Count - 1);
 
-            // Splits off the folder part of the path. Example: "C:\Maps\Eco.mxd" gives k 7 and
-            // MXDRootPath "C:\Maps". A path with no backslash gives k -1, and Remove(-1) throws
-            // ArgumentOutOfRangeException.
-            int k = MXDPath.LastIndexOf("\\");
-            MXDRootPath = MXDPath.Remove(k);
+            // Splits off the folder part of the path. Example: "C:\Maps\Eco.mxd" gives
+            // SlashLocation 7 and MXDRootPath "C:\Maps". A path with no backslash gives
+            // SlashLocation -1, and Remove(-1) throws ArgumentOutOfRangeException.
+            int SlashLocation = MXDPath.LastIndexOf("\\");
+            MXDRootPath = MXDPath.Remove(SlashLocation);
             // The StreamWriter at the end does not create folders, so DOCUMENTS must already exist
             // beside the map document. The different letter case from the image path below names
             // the same folder on Windows.
@@ -129,14 +129,14 @@ namespace ENASGIPS
 
             cursor = TableEcoSum.Search(qf, false);
 
-            IRow Ecorow = null;
-            Ecorow = cursor.NextRow();
+            IRow rootEcoRow = null;
+            rootEcoRow = cursor.NextRow();
 
             // If the root code has no row in TableEcoSum or TableRegionsList, NextRow returned
             // null and this line throws NullReferenceException. A field name that FindField cannot
             // find gives -1, and get_Value fails on that index. This holds for every field read in
             // the method.
-            tmp = tmp + "<h3>The Root Ecoregion is: " + Globalvar.GEco_code + " " + System.Convert.ToString(Ecorow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + " (" + System.Convert.ToString(regionslistrow.get_Value(TableRegionsList.FindField("RegionsList"))) + ") </h3>";
+            tmp = tmp + "<h3>The Root Ecoregion is: " + Globalvar.GEco_code + " " + System.Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + " (" + System.Convert.ToString(regionslistrow.get_Value(TableRegionsList.FindField("RegionsList"))) + ") </h3>";
 
             // The image is referenced by bare file name. It only displays while SimilarityMap.jpg
             // sits in the same folder as the HTML file, so the two paths built at the top must
@@ -160,10 +160,10 @@ namespace ENASGIPS
             }
             tmp = tmp + "</th></TR>";
 
-            tmp = tmp + "<tr><TD colspan = 2><b>Root Ecoregion Code: " + System.Convert.ToString(Ecorow.get_Value(TableEcoSum.FindField("eco_code"))) + "</b></td></tr>";
-            tmp = tmp + "<tr><TD colspan = 2><b> Root Ecoregion Name: " + System.Convert.ToString(Ecorow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</b></td></tr>";
+            tmp = tmp + "<tr><TD colspan = 2><b>Root Ecoregion Code: " + System.Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("eco_code"))) + "</b></td></tr>";
+            tmp = tmp + "<tr><TD colspan = 2><b> Root Ecoregion Name: " + System.Convert.ToString(rootEcoRow.get_Value(TableEcoSum.FindField("First_Eco_name"))) + "</b></td></tr>";
 
-            string tmp2 = System.Convert.ToString(Globalvar.SimilarityMode);
+            string similarityMode = System.Convert.ToString(Globalvar.SimilarityMode);
             // The colspan of the comparison header cells: the number of regions counted below.
             int RegionsCount;
 
@@ -177,13 +177,13 @@ namespace ENASGIPS
             }
             cursor = TableEcoSum.Search(qf, false);
 
-            int RegionCount = 0;
+            int Counter = 0;
 
             while ((row = cursor.NextRow()) != null)
             {
-                RegionCount += 1;
+                Counter += 1;
             }
-            RegionsCount = RegionCount;
+            RegionsCount = Counter;
 
             // The counting pass above read its cursor to the end, so the search runs again to walk
             // the rows. This query has no ORDER BY, unlike the section queries, so summary rows
@@ -226,16 +226,16 @@ namespace ENASGIPS
                 row3 = matrixCursor.NextRow();
                 // SimilarityMode holds five two-digit percentages in this order: temperature,
                 // precipitation, organic carbon, pH, texture. This matches the order of the
-                // sections below. Example: "3025151515" gives WT 0.30, WP 0.25, WOC 0.15, WPH 0.15
-                // and WX 0.15. A mode shorter than 10 characters makes Substring throw
+                // sections below. Example: "3025151515" gives weightTemp 0.30, weightPrec 0.25,
+                // weightOC 0.15, weightPH 0.15 and weightTX 0.15. A mode shorter than 10 characters makes Substring throw
                 // ArgumentOutOfRangeException. A pair that is not a number makes ToDecimal throw
                 // FormatException. The weights are used as given, so the combined score stays
                 // within 0 to 100 only when the five pairs add up to 100.
-                decimal WT = (Convert.ToDecimal(tmp2.Substring(0, 2)) / 100);
-                decimal WP = (Convert.ToDecimal(tmp2.Substring(2, 2)) / 100);
-                decimal WOC = (Convert.ToDecimal(tmp2.Substring(4, 2)) / 100);
-                decimal WPH = (Convert.ToDecimal(tmp2.Substring(6, 2)) / 100);
-                decimal WX = (Convert.ToDecimal(tmp2.Substring(8, 2)) / 100);
+                decimal weightTemp = (Convert.ToDecimal(similarityMode.Substring(0, 2)) / 100);
+                decimal weightPrec = (Convert.ToDecimal(similarityMode.Substring(2, 2)) / 100);
+                decimal weightOC = (Convert.ToDecimal(similarityMode.Substring(4, 2)) / 100);
+                decimal weightPH = (Convert.ToDecimal(similarityMode.Substring(6, 2)) / 100);
+                decimal weightTX = (Convert.ToDecimal(similarityMode.Substring(8, 2)) / 100);
 
                 // Each factor score goes from the field value to text, then to float, then to
                 // decimal. It is multiplied by 100 and truncated, so the shown percentage is never
@@ -244,17 +244,17 @@ namespace ENASGIPS
                 // agree. A null score arrives as DBNull, converts to an empty string and makes
                 // ToSingle throw FormatException. The float step keeps only about seven
                 // significant digits before the value is scaled.
-                decimal VT = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TEMP_SCORE"))))) * 100);
-                decimal VP = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PREC_SCORE"))))) * 100);
-                decimal VOC = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("OC_SCORE"))))) * 100);
-                decimal VPH = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PH_SCORE"))))) * 100);
-                decimal VX = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TX_SCORE"))))) * 100);
+                decimal scoreTemp = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TEMP_SCORE"))))) * 100);
+                decimal scorePrec = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PREC_SCORE"))))) * 100);
+                decimal scoreOC = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("OC_SCORE"))))) * 100);
+                decimal scorePH = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PH_SCORE"))))) * 100);
+                decimal scoreTX = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TX_SCORE"))))) * 100);
 
                 // This is the weighted sum of the truncated factor percentages. Example with every
-                // weight 0.20 and VT 87, VP 60, VOC 45, VPH 90, VX 70: 17.4 + 12 + 9 + 18 + 14 =
-                // 70.4. Each factor is truncated before weighting, so the total can fall slightly
+                // weight 0.20 and scoreTemp 87, scorePrec 60, scoreOC 45, scorePH 90, scoreTX 70:
+                // 17.4 + 12 + 9 + 18 + 14 = 70.4. Each factor is truncated before weighting, so the total can fall slightly
                 // below what the raw fractions would give.
-                decimal SimScore = VT * WT + VP * WP + VOC * WOC + VPH * WPH + VX * WX;
+                decimal SimScore = scoreTemp * weightTemp + scorePrec * weightPrec + scoreOC * weightOC + scorePH * weightPH + scoreTX * weightTX;
 
                 // Convert.ToInt16 rounds to the nearest whole number, and an exact half goes to
                 // the even neighbour. So 70.4 gives 70, 70.5 gives 70 and 71.5 gives 72.
@@ -268,15 +268,15 @@ namespace ENASGIPS
 
             //Tempurature
 
-            string tempstring = null;
+            string sectionWeight = null;
             // A detail section is written only when its two-digit weight is not "00", so a factor
             // given no weight gets no table. Each later section tests its own pair of
             // SimilarityMode in the same way.
-            tempstring = Globalvar.SimilarityMode.Substring(0, 2);
+            sectionWeight = Globalvar.SimilarityMode.Substring(0, 2);
 
 
 
-            if (tempstring != "00")
+            if (sectionWeight != "00")
             {
                 //get root data
                 cursor = TableEcoSum.Search(qf, false);
@@ -367,11 +367,11 @@ namespace ENASGIPS
 
                     IRow row3;
                     row3 = matrixCursor.NextRow();
-                    // This is the same truncated percentage that fed VT in the summary score, so
-                    // this row and the summary agree for temperature.
-                    decimal VT = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TEMP_SCORE"))))) * 100);
+                    // This is the same truncated percentage that fed scoreTemp in the summary score,
+                    // so this row and the summary agree for temperature.
+                    decimal scoreTemp = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TEMP_SCORE"))))) * 100);
                     tmp = tmp+" <td>";
-                    tmp = tmp + VT;
+                    tmp = tmp + scoreTemp;
                     tmp = tmp + "</td>";
 
 
@@ -790,10 +790,10 @@ namespace ENASGIPS
 
             //Precipitation
 
-            tempstring = Globalvar.SimilarityMode.Substring(2, 2);
+            sectionWeight = Globalvar.SimilarityMode.Substring(2, 2);
 
             // The precipitation weight, at index 2 and 3 of SimilarityMode, gates this section.
-            if (tempstring != "00")
+            if (sectionWeight != "00")
             {
                 qf.WhereClause = "eco_code = '" + ecoCodeSql + "'";
 
@@ -869,10 +869,10 @@ namespace ENASGIPS
 
                     row3 = matrixCursor.NextRow();
                     // This is the precipitation percentage, the same truncated figure that was
-                    // weighted by WP in the summary.
-                    decimal VP = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PREC_SCORE"))))) * 100);
+                    // weighted by weightPrec in the summary.
+                    decimal scorePrec = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PREC_SCORE"))))) * 100);
                     tmp = tmp+" <td>";
-                    tmp = tmp + VP;
+                    tmp = tmp + scorePrec;
                     tmp = tmp + "</td>";
                    
 
@@ -1282,11 +1282,11 @@ namespace ENASGIPS
             //Precipitation End
 
             //Organic Carbon
-            tempstring = Globalvar.SimilarityMode.Substring(4, 2);
+            sectionWeight = Globalvar.SimilarityMode.Substring(4, 2);
 
 
             // The organic carbon weight, at index 4 and 5, gates this section.
-            if (tempstring != "00")
+            if (sectionWeight != "00")
             {
                 qf.WhereClause = "eco_code = '" + ecoCodeSql + "'";
 
@@ -1360,10 +1360,10 @@ namespace ENASGIPS
                     IRow row3;
                     row3 = matrixCursor.NextRow();
                     // This is the organic carbon percentage, the same truncated figure that was
-                    // weighted by WOC in the summary.
-                    decimal VOC = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("OC_SCORE"))))) * 100);
+                    // weighted by weightOC in the summary.
+                    decimal scoreOC = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("OC_SCORE"))))) * 100);
                     tmp = tmp + " <td>";
-                    tmp = tmp + VOC;
+                    tmp = tmp + scoreOC;
                     tmp = tmp + "</td>";
 
 
@@ -1409,10 +1409,10 @@ namespace ENASGIPS
             }
 
             //pH
-            tempstring = Globalvar.SimilarityMode.Substring(6, 2);
+            sectionWeight = Globalvar.SimilarityMode.Substring(6, 2);
 
             // The pH weight, at index 6 and 7, gates this section.
-            if (tempstring != "00")
+            if (sectionWeight != "00")
             {
                 qf.WhereClause = "eco_code = '" + ecoCodeSql + "'";
 
@@ -1500,10 +1500,10 @@ namespace ENASGIPS
                     IRow row3;
                     row3 = matrixCursor.NextRow();
                     // This is the pH percentage, the same truncated figure that was weighted by
-                    // WPH in the summary.
-                    decimal VPH = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PH_SCORE"))))) * 100);
+                    // weightPH in the summary.
+                    decimal scorePH = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("PH_SCORE"))))) * 100);
                     tmp = tmp + " <td>";
-                    tmp = tmp + VPH;
+                    tmp = tmp + scorePH;
                     tmp = tmp + "</td>";
 
 
@@ -1547,11 +1547,11 @@ namespace ENASGIPS
                     // In the pH row each comparison cell shows its eco code above the value, which
                     // the other sections do not do.
                     tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("eco_code"))) + "<br/>";
-                    string tmp3 = System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_PH_H2O")));
+                    string StringRead = System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_PH_H2O")));
                     // Comparison pH text is cut to five characters only when it is longer than
                     // seven characters. Text of six or seven characters prints whole. Example:
                     // "6.123456" shows as "6.123", while "6.12345" shows as "6.12345".
-                    if (tmp3.Length > 7)
+                    if (StringRead.Length > 7)
                     {
                         tmp = tmp + System.Convert.ToString(row.get_Value(TableEcoSum.FindField("MEAN_T_PH_H2O"))).Remove(5);
                     }
@@ -1571,11 +1571,11 @@ namespace ENASGIPS
             }
 
             //Texture Class
-            tempstring = Globalvar.SimilarityMode.Substring(8, 2);
+            sectionWeight = Globalvar.SimilarityMode.Substring(8, 2);
 
 
             // The texture weight, at index 8 and 9, gates this section.
-            if (tempstring != "00")
+            if (sectionWeight != "00")
             {
                 qf.WhereClause = "eco_code = '" + ecoCodeSql + "'";
 
@@ -1663,10 +1663,10 @@ namespace ENASGIPS
                     IRow row3;
                     row3 = matrixCursor.NextRow();
                     // This is the texture percentage, the same truncated figure that was weighted
-                    // by WX in the summary.
-                    decimal VX = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TX_SCORE"))))) * 100);
+                    // by weightTX in the summary.
+                    decimal scoreTX = decimal.Truncate(Convert.ToDecimal(Convert.ToSingle(System.Convert.ToString(row3.get_Value(TableMatrix.FindField("TX_SCORE"))))) * 100);
                     tmp = tmp + " <td>";
-                    tmp = tmp + VX;
+                    tmp = tmp + scoreTX;
                     tmp = tmp + "</td>";
 
 
@@ -1698,18 +1698,18 @@ namespace ENASGIPS
                 while ((row = cursor.NextRow()) != null)
                 {
                     tmp = tmp + " <td>";
-                    string tmp4 = System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK")));
+                    string StringRead = System.Convert.ToString(row.get_Value(TableEcoSum.FindField("mean_TEXTURERANK")));
                     // This uses the same rule as the pH comparison cells. Texture rank text longer
                     // than seven characters is cut to five, and anything shorter prints whole, so
                     // short values never reach Remove.
-                    if (tmp4.Length > 7)
+                    if (StringRead.Length > 7)
                     {
-                        tmp = tmp + tmp4.Remove(5);
+                        tmp = tmp + StringRead.Remove(5);
                     }
 
                     else
                     {
-                        tmp = tmp + tmp4;
+                        tmp = tmp + StringRead;
                     }
 
                     tmp = tmp + "</td>";
@@ -1744,11 +1744,11 @@ namespace ENASGIPS
             }
 
             //Write File
-            using (var sr = new StreamWriter(filepathReport, true))
+            using (var htmlfile = new StreamWriter(filepathReport, true))
             {
                 // The whole report is built in memory as one string and written with a single
                 // call, followed by one line break.
-                sr.WriteLine(tmp);
+                htmlfile.WriteLine(tmp);
             }
 
             //Open Web View
