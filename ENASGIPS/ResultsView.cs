@@ -77,22 +77,22 @@ namespace ENASGIPS
         private List<string> thePercentage = new List<string>();
 
         /// <summary>
-        /// Despite the P suffix, these lists hold the grid row text for whichever view is active:
-        /// temperature, precipitation, organic carbon, pH or texture.
+        /// The annual and monthly grid row text for whichever view is active: temperature,
+        /// precipitation, organic carbon, pH or texture.
         /// </summary>
-        private List<string> theANNP = new List<string>();
-        private List<string> theJanP = new List<string>();
-        private List<string> theFebP = new List<string>();
-        private List<string> theMarP = new List<string>();
-        private List<string> theAprP = new List<string>();
-        private List<string> theMayP = new List<string>();
-        private List<string> theJunP = new List<string>();
-        private List<string> theJulP = new List<string>();
-        private List<string> theAugP = new List<string>();
-        private List<string> theSepP = new List<string>();
-        private List<string> theOctP = new List<string>();
-        private List<string> theNovP = new List<string>();
-        private List<string> theDecP = new List<string>();
+        private List<string> theAnnual = new List<string>();
+        private List<string> theJan = new List<string>();
+        private List<string> theFeb = new List<string>();
+        private List<string> theMar = new List<string>();
+        private List<string> theApr = new List<string>();
+        private List<string> theMay = new List<string>();
+        private List<string> theJun = new List<string>();
+        private List<string> theJul = new List<string>();
+        private List<string> theAug = new List<string>();
+        private List<string> theSep = new List<string>();
+        private List<string> theOct = new List<string>();
+        private List<string> theNov = new List<string>();
+        private List<string> theDec = new List<string>();
 
         private List<string> theJanT = new List<string>();
         private List<string> theFebT = new List<string>();
@@ -178,8 +178,8 @@ namespace ENASGIPS
 
         /// <summary>
         /// Resets the shared chart, grid and row lists before a view is rebuilt. Only thePercentage
-        /// and theANNP through theDecP are emptied. The organic carbon, pH and texture views rely
-        /// on this, because they reuse theJanP and theAprP for their single value row. Every view
+        /// and theAnnual through theDec are emptied. The organic carbon, pH and texture views rely
+        /// on this, because they reuse theJan and theApr for their single value row. Every view
         /// button is also returned to the Standard style.
         /// </summary>
         public void ClearLists()
@@ -192,19 +192,19 @@ namespace ENASGIPS
             
 
             thePercentage.Clear();
-            theANNP.Clear();
-            theJanP.Clear();
-            theFebP.Clear();
-            theMarP.Clear();
-            theAprP.Clear();
-            theMayP.Clear();
-            theJunP.Clear();
-            theJulP.Clear();
-            theAugP.Clear();
-            theSepP.Clear();
-            theOctP.Clear();
-            theNovP.Clear();
-            theDecP.Clear();
+            theAnnual.Clear();
+            theJan.Clear();
+            theFeb.Clear();
+            theMar.Clear();
+            theApr.Clear();
+            theMay.Clear();
+            theJun.Clear();
+            theJul.Clear();
+            theAug.Clear();
+            theSep.Clear();
+            theOct.Clear();
+            theNov.Clear();
+            theDec.Clear();
 
 
             // Only the rows are removed here; each view then sets its own column count through
@@ -242,7 +242,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -261,7 +260,7 @@ namespace ENASGIPS
                 // The root column shows text rather than a percentage in the "% match" row. It is
                 // added first so that thePercentage lines up with column 1.
                 thePercentage.Add("Root Ecoregion");
-                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
+                theAnnual.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " -" + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -316,7 +315,6 @@ namespace ENASGIPS
                 // affects only this matrix search and not the outer loop.
                 findRecords = tableMatrix.Search(queryFilter, true);
                 row = null;
-                int v = tableMatrix.FindField("ECO_CODE");
                 IRow rowValue = findRecords.NextRow();
                 string similarityMode = Convert.ToString(Globalvar.SimilarityMode);
                 // "2020202020" gives every factor the same weight of 0.20 and is the only mode
@@ -368,11 +366,11 @@ namespace ENASGIPS
 
                 // Each weight becomes a fraction of one: "20" gives 0.20, "100" gives 1.00, and
                 // "00" drops that factor from the score entirely.
-                decimal ValT = Convert.ToDecimal(tValue) / 100;
-                decimal ValP = Convert.ToDecimal(pValue) / 100;
-                decimal ValOC = Convert.ToDecimal(OCValue) / 100;
-                decimal ValpH = Convert.ToDecimal(pHValue) / 100;
-                decimal ValtX = Convert.ToDecimal(tXValue) / 100;
+                decimal weightTemp = Convert.ToDecimal(tValue) / 100;
+                decimal weightPrec = Convert.ToDecimal(pValue) / 100;
+                decimal weightOC = Convert.ToDecimal(OCValue) / 100;
+                decimal weightPH = Convert.ToDecimal(pHValue) / 100;
+                decimal weightTX = Convert.ToDecimal(tXValue) / 100;
 
                 // Matrix scores are stored as fractions. The text is parsed as a float, scaled to
                 // a percentage and truncated, not rounded, so 0.876 becomes 87. An empty field
@@ -387,13 +385,13 @@ namespace ENASGIPS
                 // Weighted sum of the five percentage scores. Example with every weight at 0.20
                 // and scores 87, 65, 50, 72 and 90: 17.4 + 13 + 10 + 14.4 + 18 = 72.80. When the
                 // weights add up to 1.00, the result stays in the same 0–100 range as the scores.
-                decimal simCalc = (temp * ValT) + (prec * ValP) + (oc * ValOC) + (ph * ValpH) + (tx * ValtX);
+                decimal simCalc = (temp * weightTemp) + (prec * weightPrec) + (oc * weightOC) + (ph * weightPH) + (tx * weightTX);
 
                 // Convert.ToInt16 rounds to the nearest whole number, with halves going to the
                 // even neighbour. So 72.80 shows as 73 and 72.5 shows as 72 in the table, while
                 // the chart below receives the unrounded simCalc.
-                int Output = Convert.ToInt16(simCalc);
-                thePercentage.Add(Convert.ToString(Output));
+                int simScoreInt = Convert.ToInt16(simCalc);
+                thePercentage.Add(Convert.ToString(simScoreInt));
 
                 
                  Series eco = new Series();
@@ -431,9 +429,9 @@ namespace ENASGIPS
             // Each grid row is its label followed by one value per ecoregion, root first, in the
             // order the columns were named. Every list must therefore hold exactly one entry per
             // filled column.
-            var Temp = new List<string> { "% match" };
-            Temp.AddRange(thePercentage.ToArray());
-            this.dataGridView1.Rows.Add(Temp.ToArray());
+            var matchRow = new List<string> { "% match" };
+            matchRow.AddRange(thePercentage.ToArray());
+            this.dataGridView1.Rows.Add(matchRow.ToArray());
 
             // Makes the axes recompute their automatic ranges for the new series instead of
             // keeping those of the previous view.
@@ -457,7 +455,7 @@ namespace ENASGIPS
         /// <summary>
         /// Shows the root and each match with the annual mean and the twelve monthly mean
         /// temperatures from the ecoregion summary table. TEMP_SCORE from the matrix table is used
-        /// as the match percentage. The values go into theANNP through theDecP, the row lists
+        /// as the match percentage. The values go into theAnnual through theDec, the row lists
         /// shared by every view.
         /// </summary>
         public void ShowTemp()
@@ -476,7 +474,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -541,19 +538,19 @@ namespace ENASGIPS
                 thePercentage.Add("Root Ecoregion");
                 // CutToFive keeps the first five characters and cuts rather than rounds, so
                 // "12.3456" shows as "12.34"; shorter text is shown whole, as ShowOC and ShowPH do.
-                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
-                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
-                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
-                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
-                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
-                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
-                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
-                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
-                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
-                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
-                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
-                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
-                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
+                theAnnual.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
+                theJan.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
+                theFeb.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
+                theMar.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
+                theApr.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
+                theMay.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
+                theJun.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
+                theJul.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
+                theAug.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
+                theSep.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
+                theOct.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
+                theNov.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
+                theDec.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
                 // The header reads "code - first name - (regions list)", taken from the summary
                 // row. i counts the filled ecoregion columns, so the next one goes into column i +
                 // 1.
@@ -634,19 +631,19 @@ namespace ENASGIPS
                 this.chart1.Series[0].Points[12].AxisLabel = "Dec";
                 eco = null;
 
-                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
-                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
-                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
-                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
-                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
-                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
-                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
-                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
-                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
-                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
-                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
-                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
-                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
+                theAnnual.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnTemp")))));
+                theJan.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJanTemp")))));
+                theFeb.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanFebTemp")))));
+                theMar.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMarTemp")))));
+                theApr.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAprTemp")))));
+                theMay.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanMayTemp")))));
+                theJun.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJunTemp")))));
+                theJul.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanJulTemp")))));
+                theAug.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAugTemp")))));
+                theSep.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanSeptTemp")))));
+                theOct.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanOctTemp")))));
+                theNov.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanNovTemp")))));
+                theDec.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanDecTemp")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -657,14 +654,11 @@ namespace ENASGIPS
                 queryFilter.WhereClause = whereClause;
                 findRecords = tableMatrix.Search(queryFilter, true);
                 row = null;
-                int v = tableMatrix.FindField("ECO_CODE");
                 IRow rowValue = findRecords.NextRow();
-                v = tableMatrix.FindField("TEMP_SCORE");
-                string testValue = Convert.ToString(rowValue.get_Value(tableMatrix.FindField("TEMP_SCORE")));
                 // TEMP_SCORE is a fraction that is scaled to a percentage and truncated, so 0.876
                 // appears as 87.
-                decimal Val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("TEMP_SCORE")))) * 100);
-                thePercentage.Add(Convert.ToString(Val));
+                decimal MeasureScore = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("TEMP_SCORE")))) * 100);
+                thePercentage.Add(Convert.ToString(MeasureScore));
 
             }
             this.dataGridView1.Columns[0].Name = " ";
@@ -672,61 +666,61 @@ namespace ENASGIPS
             this.dataGridView1.Columns[1].HeaderCell.Style.BackColor = Color.Tan;
             this.dataGridView1.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
             this.dataGridView1.Columns[1].SortMode = DataGridViewColumnSortMode.NotSortable;
-            var Temp = new List<string> { "% match" };
-            Temp.AddRange(thePercentage.ToArray());
-            this.dataGridView1.Rows.Add(Temp.ToArray());
+            var matchRow = new List<string> { "% match" };
+            matchRow.AddRange(thePercentage.ToArray());
+            this.dataGridView1.Rows.Add(matchRow.ToArray());
 
-            var ANNP = new List<string> { "Annual" };
-            ANNP.AddRange(theANNP.ToArray());
-            this.dataGridView1.Rows.Add(ANNP.ToArray());
+            var annualRow = new List<string> { "Annual" };
+            annualRow.AddRange(theAnnual.ToArray());
+            this.dataGridView1.Rows.Add(annualRow.ToArray());
 
-            var JanP = new List<string> { "January" };
-            JanP.AddRange(theJanP.ToArray());
-            this.dataGridView1.Rows.Add(JanP.ToArray());
+            var janRow = new List<string> { "January" };
+            janRow.AddRange(theJan.ToArray());
+            this.dataGridView1.Rows.Add(janRow.ToArray());
 
-            var FebP = new List<string> { "February" };
-            FebP.AddRange(theFebP.ToArray());
-            this.dataGridView1.Rows.Add(FebP.ToArray());
+            var febRow = new List<string> { "February" };
+            febRow.AddRange(theFeb.ToArray());
+            this.dataGridView1.Rows.Add(febRow.ToArray());
 
-            var MarP = new List<string> { "March" };
-            MarP.AddRange(theMarP.ToArray());
-            this.dataGridView1.Rows.Add(MarP.ToArray());
+            var marRow = new List<string> { "March" };
+            marRow.AddRange(theMar.ToArray());
+            this.dataGridView1.Rows.Add(marRow.ToArray());
 
-            var AprP = new List<string> { "April" };
-            AprP.AddRange(theAprP.ToArray());
-            this.dataGridView1.Rows.Add(AprP.ToArray());
+            var aprRow = new List<string> { "April" };
+            aprRow.AddRange(theApr.ToArray());
+            this.dataGridView1.Rows.Add(aprRow.ToArray());
 
-            var MayP = new List<string> { "May" };
-            MayP.AddRange(theMayP.ToArray());
-            this.dataGridView1.Rows.Add(MayP.ToArray());
+            var mayRow = new List<string> { "May" };
+            mayRow.AddRange(theMay.ToArray());
+            this.dataGridView1.Rows.Add(mayRow.ToArray());
 
-            var JunP = new List<string> { "June" };
-            JunP.AddRange(theJunP.ToArray());
-            this.dataGridView1.Rows.Add(JunP.ToArray());
+            var junRow = new List<string> { "June" };
+            junRow.AddRange(theJun.ToArray());
+            this.dataGridView1.Rows.Add(junRow.ToArray());
 
-            var JulP = new List<string> { "July" };
-            JulP.AddRange(theJulP.ToArray());
-            this.dataGridView1.Rows.Add(JulP.ToArray());
+            var julRow = new List<string> { "July" };
+            julRow.AddRange(theJul.ToArray());
+            this.dataGridView1.Rows.Add(julRow.ToArray());
 
-            var AugP = new List<string> { "August" };
-            AugP.AddRange(theAugP.ToArray());
-            this.dataGridView1.Rows.Add(AugP.ToArray());
+            var augRow = new List<string> { "August" };
+            augRow.AddRange(theAug.ToArray());
+            this.dataGridView1.Rows.Add(augRow.ToArray());
 
-            var SepP = new List<string> { "September" };
-            SepP.AddRange(theSepP.ToArray());
-            this.dataGridView1.Rows.Add(SepP.ToArray());
+            var sepRow = new List<string> { "September" };
+            sepRow.AddRange(theSep.ToArray());
+            this.dataGridView1.Rows.Add(sepRow.ToArray());
 
-            var OctP = new List<string> { "October" };
-            OctP.AddRange(theOctP.ToArray());
-            this.dataGridView1.Rows.Add(OctP.ToArray());
+            var octRow = new List<string> { "October" };
+            octRow.AddRange(theOct.ToArray());
+            this.dataGridView1.Rows.Add(octRow.ToArray());
 
-            var NovP = new List<string> { "November" };
-            NovP.AddRange(theNovP.ToArray());
-            this.dataGridView1.Rows.Add(NovP.ToArray());
+            var novRow = new List<string> { "November" };
+            novRow.AddRange(theNov.ToArray());
+            this.dataGridView1.Rows.Add(novRow.ToArray());
 
-            var DecP = new List<string> { "December" };
-            DecP.AddRange(theDecP.ToArray());
-            this.dataGridView1.Rows.Add(DecP.ToArray());
+            var decRow = new List<string> { "December" };
+            decRow.AddRange(theDec.ToArray());
+            this.dataGridView1.Rows.Add(decRow.ToArray());
 
 
 
@@ -772,7 +766,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -834,19 +827,19 @@ namespace ENASGIPS
 
                 thePercentage.Add("Root Ecoregion");
                 // Cut to five characters as in ShowTemp.
-                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
-                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
-                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
-                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
-                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
-                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
-                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
-                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
-                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
-                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
-                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
-                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
-                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
+                theAnnual.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
+                theJan.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
+                theFeb.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
+                theMar.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
+                theApr.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
+                theMay.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
+                theJun.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
+                theJul.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
+                theAug.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
+                theSep.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
+                theOct.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
+                theNov.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
+                theDec.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
 
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
@@ -928,19 +921,19 @@ namespace ENASGIPS
                 this.chart1.Series[0].Points[12].AxisLabel = "Dec";
                 eco = null;
 
-                theANNP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
-                theJanP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
-                theFebP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
-                theMarP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
-                theAprP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
-                theMayP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
-                theJunP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
-                theJulP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
-                theAugP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
-                theSepP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
-                theOctP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
-                theNovP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
-                theDecP.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
+                theAnnual.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_MeanAnnPrec")))));
+                theJan.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJanPrec")))));
+                theFeb.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanFebPrec")))));
+                theMar.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMarPrec")))));
+                theApr.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAprPrec")))));
+                theMay.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanMayPrec")))));
+                theJun.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJunPrec")))));
+                theJul.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanJulPrec")))));
+                theAug.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanAugPrec")))));
+                theSep.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanSepPrec")))));
+                theOct.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanOctPrec")))));
+                theNov.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanNovPrec")))));
+                theDec.Add(ControlPanel.CutToFive(Convert.ToString(row.get_Value(tableEcosum.FindField("MEAN_meanDecPrec")))));
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
                 this.dataGridView1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -951,69 +944,69 @@ namespace ENASGIPS
                 row = null;
                 IRow rowValue = findRecords.NextRow();
                 // PREC_SCORE fraction as a truncated percentage: 0.5 shows as 50.
-                decimal Val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("PREC_SCORE")))) * 100);
-                thePercentage.Add(Convert.ToString(Val));
+                decimal MeasureScore = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("PREC_SCORE")))) * 100);
+                thePercentage.Add(Convert.ToString(MeasureScore));
 
             }
             this.dataGridView1.Columns[0].Name = " ";
             this.dataGridView1.Columns[1].Frozen = true;
             this.dataGridView1.Columns[1].HeaderCell.Style.BackColor = Color.Tan;
 
-            var Temp = new List<string> { "% match" };
-            Temp.AddRange(thePercentage.ToArray());
-            this.dataGridView1.Rows.Add(Temp.ToArray());
+            var matchRow = new List<string> { "% match" };
+            matchRow.AddRange(thePercentage.ToArray());
+            this.dataGridView1.Rows.Add(matchRow.ToArray());
 
-            var ANNP = new List<string> { "Annual" };
-            ANNP.AddRange(theANNP.ToArray());
-            this.dataGridView1.Rows.Add(ANNP.ToArray());
+            var annualRow = new List<string> { "Annual" };
+            annualRow.AddRange(theAnnual.ToArray());
+            this.dataGridView1.Rows.Add(annualRow.ToArray());
 
-            var JanP = new List<string> { "January" };
-            JanP.AddRange(theJanP.ToArray());
-            this.dataGridView1.Rows.Add(JanP.ToArray());
+            var janRow = new List<string> { "January" };
+            janRow.AddRange(theJan.ToArray());
+            this.dataGridView1.Rows.Add(janRow.ToArray());
 
-            var FebP = new List<string> { "February" };
-            FebP.AddRange(theFebP.ToArray());
-            this.dataGridView1.Rows.Add(FebP.ToArray());
+            var febRow = new List<string> { "February" };
+            febRow.AddRange(theFeb.ToArray());
+            this.dataGridView1.Rows.Add(febRow.ToArray());
 
-            var MarP = new List<string> { "March" };
-            MarP.AddRange(theMarP.ToArray());
-            this.dataGridView1.Rows.Add(MarP.ToArray());
+            var marRow = new List<string> { "March" };
+            marRow.AddRange(theMar.ToArray());
+            this.dataGridView1.Rows.Add(marRow.ToArray());
 
-            var AprP = new List<string> { "April" };
-            AprP.AddRange(theAprP.ToArray());
-            this.dataGridView1.Rows.Add(AprP.ToArray());
+            var aprRow = new List<string> { "April" };
+            aprRow.AddRange(theApr.ToArray());
+            this.dataGridView1.Rows.Add(aprRow.ToArray());
 
-            var MayP = new List<string> { "May" };
-            MayP.AddRange(theMayP.ToArray());
-            this.dataGridView1.Rows.Add(MayP.ToArray());
+            var mayRow = new List<string> { "May" };
+            mayRow.AddRange(theMay.ToArray());
+            this.dataGridView1.Rows.Add(mayRow.ToArray());
 
-            var JunP = new List<string> { "June" };
-            JunP.AddRange(theJunP.ToArray());
-            this.dataGridView1.Rows.Add(JunP.ToArray());
+            var junRow = new List<string> { "June" };
+            junRow.AddRange(theJun.ToArray());
+            this.dataGridView1.Rows.Add(junRow.ToArray());
 
-            var JulP = new List<string> { "July" };
-            JulP.AddRange(theJulP.ToArray());
-            this.dataGridView1.Rows.Add(JulP.ToArray());
+            var julRow = new List<string> { "July" };
+            julRow.AddRange(theJul.ToArray());
+            this.dataGridView1.Rows.Add(julRow.ToArray());
 
-            var AugP = new List<string> { "August" };
-            AugP.AddRange(theAugP.ToArray());
-            this.dataGridView1.Rows.Add(AugP.ToArray());
+            var augRow = new List<string> { "August" };
+            augRow.AddRange(theAug.ToArray());
+            this.dataGridView1.Rows.Add(augRow.ToArray());
 
-            var SepP = new List<string> { "September" };
-            SepP.AddRange(theSepP.ToArray());
-            this.dataGridView1.Rows.Add(SepP.ToArray());
+            var sepRow = new List<string> { "September" };
+            sepRow.AddRange(theSep.ToArray());
+            this.dataGridView1.Rows.Add(sepRow.ToArray());
 
-            var OctP = new List<string> { "October" };
-            OctP.AddRange(theOctP.ToArray());
-            this.dataGridView1.Rows.Add(OctP.ToArray());
+            var octRow = new List<string> { "October" };
+            octRow.AddRange(theOct.ToArray());
+            this.dataGridView1.Rows.Add(octRow.ToArray());
 
-            var NovP = new List<string> { "November" };
-            NovP.AddRange(theNovP.ToArray());
-            this.dataGridView1.Rows.Add(NovP.ToArray());
+            var novRow = new List<string> { "November" };
+            novRow.AddRange(theNov.ToArray());
+            this.dataGridView1.Rows.Add(novRow.ToArray());
 
-            var DecP = new List<string> { "December" };
-            DecP.AddRange(theDecP.ToArray());
-            this.dataGridView1.Rows.Add(DecP.ToArray());
+            var decRow = new List<string> { "December" };
+            decRow.AddRange(theDec.ToArray());
+            this.dataGridView1.Rows.Add(decRow.ToArray());
 
 
 
@@ -1027,7 +1020,7 @@ namespace ENASGIPS
 
         /// <summary>
         /// One value per ecoregion, mean_T_OC, with OC_SCORE as the match percentage. The single
-        /// value row reuses theJanP, which ClearLists empties.
+        /// value row reuses theJan, which ClearLists empties.
         /// </summary>
         private void ShowOC()
         {
@@ -1047,7 +1040,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -1079,11 +1071,11 @@ namespace ENASGIPS
                 // "1.2" is shown whole.
                 if (Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Length > 5)
                 {
-                    theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Remove(5));
+                    theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Remove(5));
                 }
                 else
                 {
-                    theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))));
+                    theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))));
                 }
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
@@ -1132,11 +1124,11 @@ namespace ENASGIPS
 
                     if (Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Length > 5)
                     {
-                        theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Remove(5));
+                        theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))).Remove(5));
                     }
                     else
                     {
-                        theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))));
+                        theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_OC"))));
                     }
                     this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                     i++;
@@ -1148,21 +1140,21 @@ namespace ENASGIPS
                     row = null;
                     IRow rowValue = findRecords.NextRow();
                     // OC_SCORE fraction as a truncated percentage.
-                    decimal Val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("OC_SCORE")))) * 100);
-                    thePercentage.Add(Convert.ToString(Val));
+                    decimal MeasureScore = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("OC_SCORE")))) * 100);
+                    thePercentage.Add(Convert.ToString(MeasureScore));
                 }
                 this.dataGridView1.Columns[0].Name = " ";
                 this.dataGridView1.Columns[1].Frozen = true;
                 this.dataGridView1.Columns[1].HeaderCell.Style.BackColor = Color.Tan;
                 this.dataGridView1.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
                 this.dataGridView1.Columns[1].SortMode = DataGridViewColumnSortMode.NotSortable;
-                var Temp = new List<string> { "% match" };
-                Temp.AddRange(thePercentage.ToArray());
-                this.dataGridView1.Rows.Add(Temp.ToArray());
+                var matchRow = new List<string> { "% match" };
+                matchRow.AddRange(thePercentage.ToArray());
+                this.dataGridView1.Rows.Add(matchRow.ToArray());
 
-                var JanP = new List<string> { "Organic Carbon" };
-                JanP.AddRange(theJanP.ToArray());
-                this.dataGridView1.Rows.Add(JanP.ToArray());
+                var ocRow = new List<string> { "Organic Carbon" };
+                ocRow.AddRange(theJan.ToArray());
+                this.dataGridView1.Rows.Add(ocRow.ToArray());
 
                 // reset the chart to the new values just set
                 this.chart1.ResetAutoValues();
@@ -1172,7 +1164,7 @@ namespace ENASGIPS
 
         /// <summary>
         /// One value per ecoregion, mean_T_PH_H2O, with PH_SCORE as the match percentage. The value
-        /// row reuses theJanP, as in ShowOC.
+        /// row reuses theJan, as in ShowOC.
         /// </summary>
         private void ShowPH()
         {
@@ -1192,7 +1184,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -1222,11 +1213,11 @@ namespace ENASGIPS
                 // Same length guard as ShowOC: values of five characters or fewer are shown whole.
                 if (Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Length > 5)
                 {
-                    theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Remove(5));
+                    theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Remove(5));
                 }
                 else
                 {
-                    theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))));
+                    theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))));
                 }
                 
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
@@ -1274,11 +1265,11 @@ namespace ENASGIPS
 
                     if (Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Length > 5)
                     {
-                        theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Remove(5));
+                        theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))).Remove(5));
                     }
                     else
                     {
-                        theJanP.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))));
+                        theJan.Add(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_T_PH_H2O"))));
                     }
                     this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                     i++;
@@ -1290,8 +1281,8 @@ namespace ENASGIPS
                     row = null;
                     IRow rowValue = findRecords.NextRow();
                     // PH_SCORE fraction as a truncated percentage.
-                    decimal Val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("PH_SCORE")))) * 100);
-                    thePercentage.Add(Convert.ToString(Val));
+                    decimal MeasureScore = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("PH_SCORE")))) * 100);
+                    thePercentage.Add(Convert.ToString(MeasureScore));
                 }
 
                 this.dataGridView1.Columns[0].Name = " ";
@@ -1299,13 +1290,13 @@ namespace ENASGIPS
                 this.dataGridView1.Columns[1].HeaderCell.Style.BackColor = Color.Tan;
                 this.dataGridView1.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
                 this.dataGridView1.Columns[1].SortMode = DataGridViewColumnSortMode.NotSortable;
-                var Temp = new List<string> { "% match" };
-                Temp.AddRange(thePercentage.ToArray());
-                this.dataGridView1.Rows.Add(Temp.ToArray());
+                var matchRow = new List<string> { "% match" };
+                matchRow.AddRange(thePercentage.ToArray());
+                this.dataGridView1.Rows.Add(matchRow.ToArray());
 
-                var JanP = new List<string> { "pH" };
-                JanP.AddRange(theJanP.ToArray());
-                this.dataGridView1.Rows.Add(JanP.ToArray());
+                var phRow = new List<string> { "pH" };
+                phRow.AddRange(theJan.ToArray());
+                this.dataGridView1.Rows.Add(phRow.ToArray());
 
                 // reset the chart to the new values just set
                 this.chart1.ResetAutoValues();
@@ -1315,7 +1306,7 @@ namespace ENASGIPS
 
         /// <summary>
         /// Texture rank per ecoregion, truncated to a whole number, with TX_SCORE as the match
-        /// percentage. The value row reuses theAprP, which ClearLists empties.
+        /// percentage. The value row reuses theApr, which ClearLists empties.
         /// </summary>
         private void ShowTEX()
         {
@@ -1334,7 +1325,6 @@ namespace ENASGIPS
             queryFilter.SubFields = "*";
 
             ICursor findRecords = tableMatrix.Search(queryFilter, true);
-            int eci = tableMatrix.FindField("ECO_CODE");
 
             queryFilter.SubFields = "*";
 
@@ -1355,8 +1345,8 @@ namespace ENASGIPS
        
                 // The mean rank is parsed as a float and truncated, so 3.8 is both shown and
                 // plotted as 3. An empty field value makes the parse throw.
-                decimal point1val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_TEXTURERANK")))));
-                DataPoint point1 = new DataPoint(1, Convert.ToString(point1val));
+                decimal textureRank = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_TEXTURERANK")))));
+                DataPoint point1 = new DataPoint(1, Convert.ToString(textureRank));
                 eco.Points.Add(point1);
 
                 this.chart1.Series.Add(eco);
@@ -1366,7 +1356,7 @@ namespace ENASGIPS
 
                 thePercentage.Add("Root Ecoregion");
                 // The grid shows the same truncated rank that is plotted.
-                theAprP.Add(Convert.ToString(point1val));
+                theApr.Add(Convert.ToString(textureRank));
 
 
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
@@ -1406,8 +1396,8 @@ namespace ENASGIPS
                 this.chart1.Legends[0].Docking = Docking.Bottom;
 
                 eco.Name = Convert.ToString(row.get_Value(tableEcosum.FindField("Eco_Code")));
-                decimal point1val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_TEXTURERANK")))));
-                DataPoint point1 = new DataPoint(1, Convert.ToString(point1val));
+                decimal textureRank = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(row.get_Value(tableEcosum.FindField("mean_TEXTURERANK")))));
+                DataPoint point1 = new DataPoint(1, Convert.ToString(textureRank));
                 eco.Points.Add(point1);
 
                 this.chart1.Series.Add(eco);
@@ -1415,7 +1405,7 @@ namespace ENASGIPS
 
                 eco = null;
 
-                theAprP.Add(Convert.ToString(point1val));
+                theApr.Add(Convert.ToString(textureRank));
 
                 this.dataGridView1.Columns[i + 1].Name = System.Convert.ToString(((row.get_Value(tableEcosum.FindField("Eco_Code"))) + " - " + (row.get_Value(tableEcosum.FindField("First_Eco_name"))) + " - (" + (row.get_Value(tableEcosum.FindField("RegionsList"))) + ")"));
                 i++;
@@ -1427,8 +1417,8 @@ namespace ENASGIPS
                 row = null;
                 IRow rowValue = findRecords.NextRow();
                 // TX_SCORE fraction as a truncated percentage.
-                decimal Val = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("TX_SCORE")))) * 100);
-                thePercentage.Add(Convert.ToString(Val));
+                decimal MeasureScore = decimal.Truncate((decimal)Convert.ToSingle(Convert.ToString(rowValue.get_Value(tableMatrix.FindField("TX_SCORE")))) * 100);
+                thePercentage.Add(Convert.ToString(MeasureScore));
 
             }
             this.dataGridView1.Columns[0].Name = " ";
@@ -1436,13 +1426,13 @@ namespace ENASGIPS
             this.dataGridView1.Columns[1].HeaderCell.Style.BackColor = Color.Tan;
             this.dataGridView1.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
             this.dataGridView1.Columns[1].SortMode = DataGridViewColumnSortMode.NotSortable;
-            var Temp = new List<string> { "% match" };
-            Temp.AddRange(thePercentage.ToArray());
-            this.dataGridView1.Rows.Add(Temp.ToArray());
+            var matchRow = new List<string> { "% match" };
+            matchRow.AddRange(thePercentage.ToArray());
+            this.dataGridView1.Rows.Add(matchRow.ToArray());
 
-            var AprP = new List<string> { "Average Texture Rank" };
-            AprP.AddRange(theAprP.ToArray());
-            this.dataGridView1.Rows.Add(AprP.ToArray());
+            var textureRow = new List<string> { "Average Texture Rank" };
+            textureRow.AddRange(theApr.ToArray());
+            this.dataGridView1.Rows.Add(textureRow.ToArray());
 
             // reset the chart to the new values just set
             this.chart1.ResetAutoValues();
