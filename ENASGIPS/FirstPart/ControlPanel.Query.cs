@@ -1193,7 +1193,7 @@ namespace ENASGIPS
 
             
             // Find the current view
-            IActiveView activeView = (IActiveView)mxDoc.ActiveView;
+            IActiveView activeView = mxDoc.ActiveView;
 
             // Turn off the origional 30 cm crop layer
             SoilClimateCropsCALayer.Visible = false;
