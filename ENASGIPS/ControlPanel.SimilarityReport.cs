@@ -117,9 +117,9 @@ namespace ENASGIPS
             SearchCursor = TableEcoSum.Search(pQFilter, false);
 
             //Get the Regionslist first
-            ICursor ECurs2 = TableRegionsList.Search(pQFilter, false);
+            ICursor regionslistcursor = TableRegionsList.Search(pQFilter, false);
             IRow MyRow2 = null;
-            MyRow2 = ECurs2.NextRow();
+            MyRow2 = regionslistcursor.NextRow();
 
             SearchCursor = TableEcoSum.Search(pQFilter, false);
             IRow rootEcoRow = null;
